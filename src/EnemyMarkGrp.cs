@@ -28,7 +28,7 @@ public class EnemyMarkGrp : MonoBehaviour {
 				enemyMarkImage [i].sprite = markSprite [0];
 				enemyMarkImage [(int)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN)].rectTransform.sizeDelta = new Vector2 (17f, 17f);
 			}else if(i == ScriptManager.enemyManagerScript.GetEnemyDefeatCount ()){
-				if (ScriptManager.enemyManagerScript.GetEnemyType () != EnemyManager.ENEMY_TYPE.BOSS) {
+				if (ScriptManager.enemyManagerScript.GetEnemyType () == EnemyManager.ENEMY_TYPE.NORMAL) {
 					enemyMarkImage [i].sprite = markSprite [0];
 					enemyMarkImage [(int)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN)].rectTransform.sizeDelta = new Vector2 (17f, 17f);
 				} else {
@@ -36,7 +36,7 @@ public class EnemyMarkGrp : MonoBehaviour {
 					enemyMarkImage [(int)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN)].rectTransform.sizeDelta = new Vector2 (17f,17f);
 				}
 			}else{
-				if (ScriptManager.enemyManagerScript.GetEnemyType () != EnemyManager.ENEMY_TYPE.BOSS) {
+				if (ScriptManager.enemyManagerScript.GetEnemyType () == EnemyManager.ENEMY_TYPE.NORMAL) {
 					enemyMarkImage [i].sprite = markSprite [0];
 					enemyMarkImage [(int)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN)].rectTransform.sizeDelta = new Vector2 (17f, 17f);
 				} else {
@@ -45,7 +45,7 @@ public class EnemyMarkGrp : MonoBehaviour {
 				}
 			}
 		}
-		if (ScriptManager.enemyManagerScript.GetEnemyType () != EnemyManager.ENEMY_TYPE.BOSS) {
+		if (ScriptManager.enemyManagerScript.GetEnemyType () == EnemyManager.ENEMY_TYPE.NORMAL) {
 			enemyMarkImage [(int)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN)].sprite = markSprite [4];
 			enemyMarkImage [(int)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN)].rectTransform.sizeDelta = new Vector2 (17f, 17f);
 		}else{

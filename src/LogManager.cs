@@ -13,6 +13,13 @@ public class LogManager : MonoBehaviour {
 
 	public string specialAttackText1;
 	public string specialAttackText2;
+	// logColorの番号
+	public static class LOG_COLOR {
+		public const int NORMAL = 0;
+		public const int GREEN = 1;
+		public const int BLUE = 2;
+		public const int RED = 3;
+	}
 
 	// Use this for initialization
 	void Start () {

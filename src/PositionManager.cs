@@ -30,6 +30,7 @@ public class PositionManager : MonoBehaviour {
 	
 	// データのロード
 	private void ReadText (){
+		ForceReadText();
 	}
 	
 	// データのロード 強制実行

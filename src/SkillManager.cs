@@ -63,6 +63,8 @@ public class SkillManager : MonoBehaviour
         ADD_MONEY_TIME_UP,
         NONE,
         SUIT_NUM,
+        STR_RATE_UP,
+        CRITICAL_POWER_DOWN,
     }
 
     public enum SKILL_CATEGORY
@@ -255,6 +257,10 @@ public class SkillManager : MonoBehaviour
     public float GetReaderSkillRate(int id)
     {
         return readerSkillInfo[id].skillRate[readerSkillInfo[id].skillLv];
+    }
+    public float GetReaderSkillRate(SkillManager.SKILL_TYPE skillType)
+    {
+        return GetReaderSkillRate(SearchReaderSkillId(skillType));
     }
     public float GetNakamaSkillRate(SkillManager.SKILL_TYPE skillType)
     {

@@ -1,0 +1,164 @@
+// The host's part of Unity: loads the scene, runs frames and feeds the player's input from typed commands.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Host
+{
+    public const float FrameTime = 1f / 30f;
+    // Where a tap on the enemy lands, in screen pixels (640x1136, origin at the bottom left).
+    public static readonly Vector2 EnemyPoint = new Vector2(320, 800);
+
+    // On a device the frames run in real time, which the wall-clock timers rely on.
+    public bool RealTime;
+    public bool Quit { get; private set; }
+
+    public void Start()
+    {
+        Engine.LoadScene(SceneBuilder.Build);
+        Frame();
+    }
+
+    public void Frame()
+    {
+        Engine.Frame(FrameTime);
+        if (Engine.QuitRequested && !Quit) DoQuit();
+    }
+
+    public void Wait(float seconds)
+    {
+        int frames = (int)Math.Round(seconds / FrameTime);
+        for (int i = 0; i < frames && !Quit; i++)
+        {
+            if (RealTime) Thread.Sleep((int)(FrameTime * 1000));
+            Frame();
+        }
+    }
+
+    public void Run(string line)
+    {
+        string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0 || w[0].StartsWith("#")) return;
+        switch (w[0])
+        {
+            case "wait":
+                Wait(float.Parse(w[1], CultureInfo.InvariantCulture));
+                return;
+            case "tap":
+                Tap(w.Length >= 3 ? new Vector2(F(w[1]), F(w[2])) : EnemyPoint);
+                return;
+            case "swipe":
+                Swipe(new Vector2(F(w[1]), F(w[2])), new Vector2(F(w[3]), F(w[4])));
+                return;
+            case "key":
+                if (w[1] == "escape") Engine.Key(KeyCode.Escape);
+                else if (w[1] == "a") Engine.Key(KeyCode.A);
+                break;
+            case "click":
+                Click(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
+                break;
+            case "pause":
+                Engine.Broadcast("OnApplicationPause", true);
+                PlayerPrefs.Save();
+                break;
+            case "resume":
+                Engine.Broadcast("OnApplicationPause", false);
+                break;
+            case "quit":
+                DoQuit();
+                return;
+            case "show":
+                Show();
+                return;
+            default:
+                Console.WriteLine("unknown command: " + w[0]);
+                return;
+        }
+        Frame();
+    }
+
+    static float F(string s)
+    {
+        return float.Parse(s, CultureInfo.InvariantCulture);
+    }
+
+    public void Tap(Vector2 point)
+    {
+        Engine.Touch(point);
+        Engine.Mouse(point, true, true, true);
+        Frame();
+        Engine.Mouse(point, false, false, false);
+    }
+
+    public void Swipe(Vector2 from, Vector2 to)
+    {
+        Engine.Mouse(from, true, true, false);
+        Frame();
+        Engine.Mouse(to, false, true, false);
+        Frame();
+        Engine.Mouse(to, false, false, true);
+        Frame();
+    }
+
+    // What a button does: a message to the active object NAME (NAME#2 is the second of that name).
+    public void Click(string target, string method, string arg)
+    {
+        GameObject go = Find(target);
+        if (go == null)
+        {
+            Console.WriteLine("no active object " + target);
+            return;
+        }
+        if (arg == null) go.SendMessage(method);
+        else go.SendMessage(method, arg);
+    }
+
+    public static GameObject Find(string target)
+    {
+        string name = target;
+        int index = 1;
+        int hash = target.LastIndexOf('#');
+        if (hash > 0 && int.TryParse(target.Substring(hash + 1), out index)) name = target.Substring(0, hash);
+        else index = 1;
+        return Engine.SceneObjects().Where(g => g.name == name && g.activeInHierarchy).Skip(index - 1).FirstOrDefault();
+    }
+
+    void DoQuit()
+    {
+        Engine.Broadcast("OnApplicationQuit");
+        PlayerPrefs.Save();
+        Quit = true;
+    }
+
+    // The screen: each active, enabled Text as "path: text", and each Slider's value.
+    public List<string> Screen()
+    {
+        var lines = new List<string>();
+        foreach (GameObject go in Engine.SceneObjects())
+        {
+            if (!go.activeInHierarchy) continue;
+            foreach (Component c in go.GetComponents())
+            {
+                if (c is Text t && t.enabled && t.text.Length > 0) lines.Add(Path(go) + ": " + t.text);
+                if (c is Slider s && s.enabled) lines.Add(Path(go) + ": " + s.value.ToString("0.00", CultureInfo.InvariantCulture));
+            }
+        }
+        return lines;
+    }
+
+    void Show()
+    {
+        foreach (string line in Screen()) Console.WriteLine(line);
+    }
+
+    static string Path(GameObject go)
+    {
+        string path = go.name;
+        for (Transform p = go.transform.parent; p != null; p = p.parent) path = p.gameObject.name + "/" + path;
+        return path;
+    }
+}

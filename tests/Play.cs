@@ -1,0 +1,59 @@
+// Starts the game through the host's own scene and commands, with PlayerPrefs in a file of the test's own.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Play
+{
+    public readonly Host Host = new Host();
+
+    // A first start on a new device.
+    public static Play Fresh(int seed = 1)
+    {
+        PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "gantz-test-prefs.json");
+        File.Delete(PlayerPrefs.FilePath);
+        UnityEngine.Random.InitState(seed);
+        var play = new Play();
+        play.Host.Start();
+        return play;
+    }
+
+    // The next start, with what the last one saved.
+    public Play Restart()
+    {
+        var play = new Play();
+        play.Host.Start();
+        return play;
+    }
+
+    public Play Do(params string[] commands)
+    {
+        foreach (string c in commands) Host.Run(c);
+        Assert.Empty(Engine.Errors);
+        return this;
+    }
+
+    public Play FinishTutorial()
+    {
+        Do("click KiyakuWindow YesTap", "click HelpManager TapNext", "click HelpManager TapNext");
+        for (int i = 0; i < 10 && GameObject.Find("HelpManager").GetComponent<HelpManager>().GetStateNum() == 2; i++) Do("tap");
+        return Do("wait 1", "click HelpManager TapNext", "wait 1");
+    }
+
+    // Taps until the enemy on screen falls, then waits for the coins and the next enemy.
+    public Play Defeat()
+    {
+        GameObject enemy = ScriptManager.enemyManagerScript.GetEnemyPrefabData();
+        for (int i = 0; i < 100 && !enemy.GetComponent<Enemy>().GetIsDelete(); i++) Do("tap");
+        return Do("wait 1.5");
+    }
+
+    public string Screen(string path)
+    {
+        return Host.Screen().Where(l => l.StartsWith(path + ": ")).Select(l => l.Substring(path.Length + 2)).FirstOrDefault();
+    }
+}
