@@ -44,12 +44,27 @@ public class Play
         return Do("wait 1", "click HelpManager TapNext", "wait 1");
     }
 
-    // Taps until the enemy on screen falls, then waits for the coins and the next enemy.
+    // Taps until the enemy on screen falls, then waits for the coins and the next enemy; declines a share window.
     public Play Defeat()
     {
         GameObject enemy = ScriptManager.enemyManagerScript.GetEnemyPrefabData();
-        for (int i = 0; i < 100 && !enemy.GetComponent<Enemy>().GetIsDelete(); i++) Do("tap");
-        return Do("wait 1.5");
+        for (int i = 0; i < 200 && !enemy.GetComponent<Enemy>().GetIsDelete(); i++) Do("tap");
+        Assert.True(enemy.GetComponent<Enemy>().GetIsDelete());
+        Do("wait 1.5");
+        if (GameObject.Find("TwitterBossWindow(Clone)") != null || GameObject.Find("reviewBossWindow(Clone)") != null) Do("click No TapNo");
+        return this;
+    }
+
+    public Play DefeatUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 300 && !done(); i++) Defeat();
+        Assert.True(done());
+        return this;
+    }
+
+    public bool Logged(string text)
+    {
+        return Host.Screen().Any(l => l.Contains("LogNode(Clone): ") && l.Contains(text));
     }
 
     public string Screen(string path)
