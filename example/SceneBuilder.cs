@@ -264,8 +264,8 @@ public static class SceneBuilder
                 skillType = readerTypes[i],
                 baseCost = 5,
                 skillRate = readerRates[i],
-                infoText1 = "秒間 効果",
-                infoText2 = "%",
+                infoText1 = i < 4 ? "秒間 効果" : "威力",
+                infoText2 = "%UP",
                 limitCharaId = 0,
                 limitCharaLv = 1 + 5 * i,
             };
@@ -291,12 +291,12 @@ public static class SceneBuilder
             case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP1:
             case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP2:
             case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP3:
-            case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP4: return new[] { 5f, 6f, 7f, 8f };
+            case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP4: return new[] { 3f, 4f, 5f, 6f };
             case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN1:
             case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN2:
             case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN3:
             case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN4:
-            case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN5: return new[] { 10f, 9f, 8f, 7f };
+            case SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN5: return new[] { 5f, 4f, 3f, 2f };
             case SkillManager.SKILL_TYPE.TAP_DAMAGE_UP: return new[] { 0f, 0.1f, 0.2f, 0.3f };
             case SkillManager.SKILL_TYPE.CRITICAL_PERCENTAGE_UP: return new[] { 5f, 7f, 9f, 11f };
             case SkillManager.SKILL_TYPE.CRITICAL_POWER_UP: return new[] { 2f, 2.5f, 3f, 3.5f };

@@ -62,6 +62,21 @@ public class Play
         return this;
     }
 
+    // The wall-clock timers need the frames in real time.
+    public Play RealWait(float seconds)
+    {
+        Host.RealTime = true;
+        Host.Wait(seconds);
+        Host.RealTime = false;
+        Assert.Empty(Engine.Errors);
+        return this;
+    }
+
+    public T Get<T>(string name)
+    {
+        return global::Host.Find(name).GetComponent<T>();
+    }
+
     public bool Logged(string text)
     {
         return Host.Screen().Any(l => l.Contains("LogNode(Clone): ") && l.Contains(text));
