@@ -4,14 +4,14 @@ using Notifications;
 public class localNotification : MonoBehaviour {
 
 	public string[] message;
-	bool isNotification = true;
 
 	public int GetMessageMax(){
 		return message.Length;
 	}
 
+	// 通知がオフなら予約しない
 	public void addLocalNotification(int index, int seconds = 86400){
-		if (!isNotification) {
+		if (!ScriptManager.gameManagerScript.GetIsPush ()) {
 			return;
 		}
 		LocalNotifications.Schedule (message [index], seconds);
@@ -22,8 +22,7 @@ public class localNotification : MonoBehaviour {
 	}
 
 	public void SetNotifitationMode(bool setMode){
-		isNotification = setMode;
-		if (!isNotification) {
+		if (!setMode) {
 			CancelLocalNotification ();
 		}
 	}
