@@ -19,7 +19,6 @@ public class DiamondHorn : MonoBehaviour {
 			ScriptManager.gameManagerScript.AddwaitDia (-diamond);
 			ScriptManager.gameManagerScript.AddNowDiamond (diamond);
 			Destroy (gameObject);
-			enabled = false;
 		}
 	}
 }

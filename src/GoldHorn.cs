@@ -19,7 +19,6 @@ public class GoldHorn : MonoBehaviour {
 			ScriptManager.gameManagerScript.AddwaitMoney (-money);
 			ScriptManager.gameManagerScript.AddNowMoney (money);
 			Destroy (gameObject);
-			enabled = false;
 		}
 	}
 }

@@ -42,9 +42,6 @@ public class SoundManager : MonoBehaviour {
 	}
 
 	public void PlaySE(SE se){
-		if (seSource.mute) {
-			return;
-		}
 		seSource.PlayOneShot (seClip [(int)se]);
 	}
 

@@ -350,7 +350,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false);
+                    bool serialized = (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)) || f.IsDefined(typeof(SerializeField), false);
                     bool engineState = t.Namespace != null && t.Namespace.StartsWith("UnityEngine") && !f.Name.Contains("BackingField")
                         && f.Name != "awoken" && f.Name != "started";
                     if (serialized || engineState)
@@ -380,7 +380,7 @@ namespace UnityEngine
                 return copy;
             }
             if (type.IsValueType) return value;
-            if (type.IsSerializable || type.IsDefined(typeof(SerializableAttribute), false))
+            if (type.IsDefined(typeof(SerializableAttribute), false))
             {
                 object copy = Activator.CreateInstance(type, true);
                 CopyFields(value, copy, type, map);
