@@ -68,6 +68,19 @@ public class BattleTests
         Assert.Equal(59, Enemies.stageLv);
         play.Defeat();
         Assert.Equal(5, Game.GetNowDiamond());
+        Assert.Equal("大阪・道頓堀", play.Screen("Canvas/StageEffect(Clone)/UI_effect_stage02/StageName"));
+    }
+
+    [Fact]
+    public void AnEnemyFellByOneTapIsCountedAsAOneKill()
+    {
+        var play = Play.Fresh().FinishTutorial();
+        Game.AddNowMoney(1000000);
+        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapLvUpPlus2", "click Icon1 ButtonTap");
+        Assert.Equal(0, Enemies.GetOneKillNum());
+        play.Do("tap");
+        Assert.True(Enemies.GetEnemyPrefabData().GetComponent<Enemy>().GetIsDelete());
+        Assert.Equal(1, Enemies.GetOneKillNum());
     }
 
     [Fact]
