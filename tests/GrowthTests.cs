@@ -148,4 +148,23 @@ public class GrowthTests
         Assert.True(play.Logged("一斉攻撃を発動しました"));
         Assert.False(Special.attackExecManagerScript[4].IsFinish());
     }
+
+    [Fact]
+    public void TheMoneyUpAttackDoublesEnemyMoneyAndKeepsItsEffectUntilItEnds()
+    {
+        var play = Play.Fresh().FinishTutorial();
+        Game.AddNowMoney(100000);
+        Game.AddNowDiamond(5);
+        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button TapLvUpPlus1", "click Button#5 Tap", "click Icon1 ButtonTap");
+        play.Do("click SpecialAttackManager TapButton MONEY_UP", "wait 0.1");
+        Assert.Equal(2f, Special.GetNowRate(3));
+        decimal money = Game.GetNowMoney();
+        decimal life = ScriptManager.enemyManagerScript.GetNowMaxEnemyLife();
+        play.Defeat();
+        Assert.Equal(money + life * 2, Game.GetNowMoney());
+        Assert.NotNull(GameObject.Find("Effect_SKILL04(Clone)"));
+        play.RealWait(4.2f);
+        Assert.True(play.Logged("荒稼ぎの効果がきれました"));
+        Assert.Null(GameObject.Find("Effect_SKILL04(Clone)"));
+    }
 }
