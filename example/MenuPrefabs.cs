@@ -110,7 +110,8 @@ public static class MenuPrefabs
     public static GameObject AdsMain()
     {
         var root = Obj("AdsMainWindow");
-        Add<SetText>(Obj("Text", root)).text = Txt(root.transform.FindChild("Text").gameObject, "Message");
+        var text = Obj("Text", root);
+        Add<SetText>(text).text = Txt(text, "Message");
         Add<AdsButton>(Obj("Yes", root));
         return Prefab(root);
     }

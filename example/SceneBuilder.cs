@@ -128,7 +128,7 @@ public static class SceneBuilder
         gameManager.execManager = new[] { suitExec, shopStrExec, shopSpeedExec };
 
         BuildCharas(charaManager);
-        BuildSkills(skillManager);
+        BuildSkills(skillManager, charaManager);
         BuildEnemies(enemyManager, charaManager, stageNumText, bgRender, bgParts);
         BuildMissions(missionManager);
         BuildLog(logManager);
@@ -223,7 +223,7 @@ public static class SceneBuilder
         m.deathCutInPrefab = CutIn("DeathCutIn", CharaMax);
     }
 
-    static void BuildSkills(SkillManager m)
+    static void BuildSkills(SkillManager m, CharaManager charas)
     {
         var nakama = new List<SkillManager.SkillInfo>();
         foreach (SkillManager.SKILL_TYPE type in Enum.GetValues(typeof(SkillManager.SKILL_TYPE)))
@@ -239,7 +239,7 @@ public static class SceneBuilder
                 skillRate = rate,
                 infoText1 = "効果",
                 infoText2 = "UP",
-                limitCharaId = LimitChara(type),
+                limitCharaId = LimitChara(charas, type),
                 limitCharaLv = 5,
                 skillIconSprite = new Sprite("Skill_" + type),
             });
@@ -273,11 +273,10 @@ public static class SceneBuilder
         m.readerSkillIconSprite = Blanks("ReaderSkill", 5);
     }
 
-    static int LimitChara(SkillManager.SKILL_TYPE type)
+    static int LimitChara(CharaManager m, SkillManager.SKILL_TYPE type)
     {
         for (int i = 1; i < CharaMax; i++)
         {
-            var m = ScriptManager.charaManagerScript;
             if (m.GetSkillType1(i) == type || m.GetSkillType2(i) == type || m.GetSkillType3(i) == type) return i;
         }
         return 0;
@@ -363,7 +362,8 @@ public static class SceneBuilder
         m.bossDeleteEffectPrefab = EffectPrefab("BossDeleteEffect");
         m.bloodEffectPrefab = EffectPrefab("BloodEffect");
         var stage = Obj("StageEffect");
-        Add<StageTitleMove>(Obj("UI_effect_stage02", stage)).text = Txt(stage.transform.FindChild("UI_effect_stage02").gameObject, "StageName");
+        var title = Obj("UI_effect_stage02", stage);
+        Add<StageTitleMove>(title).text = Txt(title, "StageName");
         m.stageEffectPrefab = Prefab(stage);
         var bossWindow = Window("AdsBossWindow", "動画を見てボスに再挑戦しますか？");
         Add<AdsButton>(Obj("Yes", bossWindow)).isBoss = true;
@@ -545,8 +545,12 @@ public static class SceneBuilder
             icon.adText_Dia = "動画を見てダイヤをもらおう";
             icon.adText_Money = new[] { "動画を見て1分間お金UP", "動画を見て2分間お金UP", "動画を見て3分間お金UP", "動画を見て4分間お金UP" };
             if (i < 4) m.lightImage[i] = Img(go, "Light");
-            if (i < 2) Add<MainIconNewMark>(go).isReader = i == 0;
-            if (i < 2) go.GetComponent<MainIconNewMark>().image = Img(go, "New");
+            if (i < 2)
+            {
+                var newMark = Add<MainIconNewMark>(go);
+                newMark.isReader = i == 0;
+                newMark.image = Img(go, "New");
+            }
         }
         m.roomEffect = Img(GameObject.Find("Icon4"), "RoomEffect");
     }

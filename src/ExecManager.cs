@@ -4,9 +4,9 @@ using UnityEngine;
 public class ExecManager : MonoBehaviour {
 
 	public float[] execTime;		// StartExecの番号ごとの時間(秒)
-	protected float time;
-	protected long startTime;
-	protected bool isExec;
+	float time;
+	long startTime;
+	bool isExec;
 	bool isFinishFromLoad;
 	GameObject execObject;
 

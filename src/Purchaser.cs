@@ -33,11 +33,12 @@ public class Purchaser : MonoBehaviour {
 		ExecManager speedExec = GameObject.Find ("ShopOmakeSpeedExecManager").GetComponent<ExecManager> ();
 		strExec.StartExec (0);
 		speedExec.StartExec (0);
+		string goodsName = ScriptManager.shopManagerScript.GetGoodsName (index);
 		int logNum = PlayerPrefs.GetInt ("buyLogNum");
-		PlayerPrefs.SetString ("buyLog" + logNum, System.DateTime.Now.ToString ("yyyy/MM/dd HH:mm") + " " + ScriptManager.shopManagerScript.GetGoodsName (index) + " " + GetMoneyNum (index));
+		PlayerPrefs.SetString ("buyLog" + logNum, System.DateTime.Now.ToString ("yyyy/MM/dd HH:mm") + " " + goodsName + " " + GetMoneyNum (index));
 		PlayerPrefs.SetString ("IAPTerm" + logNum, " おまけ期限:" + System.DateTime.Now.AddSeconds (strExec.GetTime ()).ToString ("yyyy/MM/dd HH:mm"));
 		PlayerPrefs.SetInt ("buyLogNum", logNum + 1);
-		ScriptManager.logManagerScript.CreateInformation (ScriptManager.shopManagerScript.GetGoodsName (index) + "を購入しました", LogManager.LOG_COLOR.GREEN);
+		ScriptManager.logManagerScript.CreateInformation (goodsName + "を購入しました", LogManager.LOG_COLOR.GREEN);
 	}
 
 	public int GetSumDia(){

@@ -174,15 +174,17 @@ namespace UnityEngine
         {
             string key = type.FullName + ":" + methodName + ":" + withValue;
             if (methods.TryGetValue(key, out MethodInfo found)) return found;
+            // A value can also go to a method without parameters; one that takes it is preferred.
+            int wanted = withValue ? 1 : 0;
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     int count = m.GetParameters().Length;
-                    if (m.Name == methodName && (count == (withValue ? 1 : 0) || (withValue && count == 0)))
+                    if (m.Name == methodName && count <= wanted)
                     {
                         found = m;
-                        if (count == (withValue ? 1 : 0)) break;
+                        if (count == wanted) break;
                     }
                 }
                 if (found != null) break;
@@ -194,10 +196,14 @@ namespace UnityEngine
         static void Call(MonoBehaviour mb, string methodName, params object[] args)
         {
             MethodInfo m = FindMethod(mb.GetType(), methodName, args.Length > 0);
-            if (m == null) return;
+            if (m != null) Invoke(mb, m, m.GetParameters().Length == 0 ? null : args);
+        }
+
+        internal static void Invoke(MonoBehaviour mb, MethodInfo m, object[] args)
+        {
             try
             {
-                m.Invoke(mb, m.GetParameters().Length == 0 ? null : args);
+                m.Invoke(mb, args);
             }
             catch (TargetInvocationException e)
             {

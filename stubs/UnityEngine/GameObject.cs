@@ -132,14 +132,7 @@ namespace UnityEngine
                     if (m == null) continue;
                     received = true;
                     object[] args = m.GetParameters().Length == 0 ? null : new[] { Convert(value, m.GetParameters()[0].ParameterType) };
-                    try
-                    {
-                        m.Invoke(mb, args);
-                    }
-                    catch (TargetInvocationException e)
-                    {
-                        Engine.ReportError(e.InnerException);
-                    }
+                    Engine.Invoke(mb, m, args);
                 }
             }
             if (!received)
