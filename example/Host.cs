@@ -61,6 +61,9 @@ public class Host
             case "click":
                 Click(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
                 break;
+            case "type":
+                Type(w[1], string.Join(" ", w.Skip(2)));
+                break;
             case "pause":
                 Engine.Broadcast("OnApplicationPause", true);
                 PlayerPrefs.Save();
@@ -104,7 +107,19 @@ public class Host
         Frame();
     }
 
-    // What a button does: a message to the active object NAME (NAME#2 is the second of that name).
+    // The grey cover that each script puts over a button ("Script.Method" -> its Image field).
+    static readonly Dictionary<string, string> covers = new Dictionary<string, string>
+    {
+        { "NakamaButton.TapPointerDown", "buttonGray" }, { "NakamaButton.TapPointerClick", "buttonGray" },
+        { "NakamaButton.TapLvUpPlus1", "buttonGrayPlus1" }, { "NakamaButton.TapLvUpPlus2", "buttonGrayPlus2" },
+        { "MissionButton.Tap", "buttonGray" }, { "SkillButton.Tap", "buttonGray" },
+        { "CharaDetailWindow.TapSkillButton1", "buttonGray1" }, { "CharaDetailWindow.TapSkillButton2", "buttonGray2" },
+        { "CharaDetailWindow.TapSkillButton3", "buttonGray3" },
+        { "ShopListNode.TapBuy1", "buttonGray1" }, { "ShopListNode.TapBuy2", "buttonGray2" }, { "ShopListNode.TapBuy3", "buttonGray3" },
+    };
+
+    // What a touch on a button does: a message to the active object NAME (NAME#2 is the second of that name).
+    // A touch on a greyed button lands on its cover (the script's NoTap where it has one); a hidden button takes none.
     public void Click(string target, string method, string arg)
     {
         GameObject go = Find(target);
@@ -113,8 +128,29 @@ public class Host
             Console.WriteLine("no active object " + target);
             return;
         }
+        foreach (Component c in go.GetComponents())
+        {
+            if (c is SpecialAttackManager special && method == "TapButton"
+                && !special.button[(int)Enum.Parse(typeof(SpecialAttackManager.SPECIAL_ATTACK_TYPE), arg)].enabled) return;
+            if (!covers.TryGetValue(c.GetType().Name + "." + method, out string field)) continue;
+            var cover = (Image)c.GetType().GetField(field).GetValue(c);
+            if (cover != null && cover.enabled && cover.gameObject.activeInHierarchy)
+            {
+                if (c.GetType().GetMethod("NoTap") != null) go.SendMessage("NoTap");
+                return;
+            }
+        }
         if (arg == null) go.SendMessage(method);
         else go.SendMessage(method, arg);
+    }
+
+    // Typing into an input field: the text goes into the field's Text.
+    public void Type(string target, string text)
+    {
+        GameObject go = Find(target);
+        Text field = go == null ? null : go.GetComponent<Text>() ?? go.transform.FindChild("Text")?.GetComponent<Text>();
+        if (field == null) Console.WriteLine("no input field " + target);
+        else field.text = text;
     }
 
     public static GameObject Find(string target)
@@ -134,7 +170,7 @@ public class Host
         Quit = true;
     }
 
-    // The screen: each active, enabled Text as "path: text", and each Slider's value.
+    // The screen: each active, enabled Text as "path: text", each Slider's value, each Image and Button.
     public List<string> Screen()
     {
         var lines = new List<string>();
@@ -145,6 +181,8 @@ public class Host
             {
                 if (c is Text t && t.enabled && t.text.Length > 0) lines.Add(Path(go) + ": " + t.text);
                 if (c is Slider s && s.enabled) lines.Add(Path(go) + ": " + s.value.ToString("0.00", CultureInfo.InvariantCulture));
+                if (c is Image i && i.enabled) lines.Add(Path(go) + ": [image]");
+                if (c is Button b && b.enabled) lines.Add(Path(go) + ": [button]");
             }
         }
         return lines;

@@ -528,14 +528,17 @@ public static class SceneBuilder
     {
         m.iconName = new[] { "リーダー", "仲間", "ミッション", "ガンツルーム", "ショップ", "ステータス" };
         m.isOpenIcon = new bool[6];
-        m.uguiDataInfo = new IconManager.uguiData[0];
         m.lightImage = new Image[4];
         var icons = new[] { "Icon1", "Icon2", "Icon3", "Icon4", "Icon5", "Icon6", "IconAd" };
         var types = new[] { IconManager.ICON_TYPE.READER, IconManager.ICON_TYPE.NAKAMA, IconManager.ICON_TYPE.MISSION, IconManager.ICON_TYPE.PERFECT_POINT, IconManager.ICON_TYPE.SHOP, IconManager.ICON_TYPE.STATUS, IconManager.ICON_TYPE.MAIN_ADS };
+        m.uguiDataInfo = new IconManager.uguiData[icons.Length];
         var menus = new[] { MenuPrefabs.Reader(), MenuPrefabs.Nakama(), MenuPrefabs.Mission(), MenuPrefabs.GantzRoom(), MenuPrefabs.Shop(), MenuPrefabs.Status(), MenuPrefabs.AdsMain() };
         for (int i = 0; i < icons.Length; i++)
         {
+            // The icon bar along the bottom of the screen; a touch on an icon is not a tap on the enemy.
             var go = Obj(icons[i], canvas);
+            go.transform.localPosition = new Vector3(91 * (i - 3), -518, 0);
+            m.uguiDataInfo[i] = new IconManager.uguiData { uguiButton = go, hitRange = new Vector3(45, 50, 0) };
             var icon = Add<Icon>(go);
             icon.iconType = types[i];
             icon.menuPrefab = menus[i];
@@ -544,7 +547,11 @@ public static class SceneBuilder
             icon.adWeight = new[] { 50, 50 };
             icon.adText_Dia = "動画を見てダイヤをもらおう";
             icon.adText_Money = new[] { "動画を見て1分間お金UP", "動画を見て2分間お金UP", "動画を見て3分間お金UP", "動画を見て4分間お金UP" };
-            if (i < 4) m.lightImage[i] = Img(go, "Light");
+            if (i < 4)
+            {
+                m.lightImage[i] = Img(go, "Light");
+                m.lightImage[i].enabled = false;
+            }
             if (i < 2)
             {
                 var newMark = Add<MainIconNewMark>(go);

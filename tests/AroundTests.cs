@@ -159,13 +159,13 @@ public class AroundTests
     }
 
     [Fact]
-    public void TextFixButtonStaysWhileTheTextIsEmpty()
+    public void ATypedNameIsFixedByItsButtonWhileAnEmptyFieldKeepsIt()
     {
         var play = Play.Fresh().FinishTutorial();
         play.Do("click NameInput Tap");
-        Assert.NotNull(GameObject.Find("NameInput").GetComponent<Button>());
-        GameObject.Find("NameInput").GetComponent<TextFixButton>().inputText.text = "玄野";
-        play.Do("click NameInput Tap");
-        Assert.Null(GameObject.Find("NameInput").GetComponent<Button>());
+        Assert.Contains("Canvas/NameInput: [button]", play.Host.Screen());
+        play.Do("type NameInput 玄野", "click NameInput Tap");
+        Assert.Equal("玄野", play.Screen("Canvas/NameInput/Text"));
+        Assert.DoesNotContain("Canvas/NameInput: [button]", play.Host.Screen());
     }
 }

@@ -13,6 +13,8 @@ public class BattleTests
     {
         var play = Play.Fresh().FinishTutorial();
         decimal life = Enemies.GetNowEnemyLife();
+        play.Do("tap 320 50");
+        Assert.Equal(life, Enemies.GetNowEnemyLife());
         play.Do("tap");
         decimal damage = life - Enemies.GetNowEnemyLife();
         Assert.True(damage == Charas.GetPlayerSumStr() || damage == Charas.GetPlayerCriticalSumStr());

@@ -42,6 +42,23 @@ public class GrowthTests
     }
 
     [Fact]
+    public void ATouchOnAGreyedOrHiddenButtonPaysNothing()
+    {
+        var play = Play.Fresh().FinishTutorial();
+        play.Do("click Icon2 ButtonTap", "click Button TapPointerClick");
+        decimal money = Game.GetNowMoney();
+        Assert.True(Charas.GetBuyCostList(2) > money);
+        play.Do("click Button#2 TapPointerClick");
+        Assert.Equal("足りません", play.Screen("Canvas/NotBuyText(Clone)"));
+        Assert.Equal(0, Charas.GetCharaLv(2));
+        Assert.Equal(money, Game.GetNowMoney());
+        play.Do("click Icon3 ButtonTap", "click Button#5 Tap", "click SpecialAttackManager TapButton CRITICAL", "wait 1");
+        Assert.Equal(0, ScriptManager.missionManagerScript.GetLv(4));
+        Assert.Equal(0, Game.GetNowDiamond());
+        Assert.Equal(0, Special.GetSpecialAttackNum());
+    }
+
+    [Fact]
     public void CompanionSkillUnlocksWithDiamondsOnceTheLimitLevelIsReached()
     {
         var play = Play.Fresh().FinishTutorial();

@@ -1,4 +1,4 @@
-// Stand-in for the device's local notifications: records what is scheduled and prints it; nothing is shown.
+// Stand-in for the device's local notifications: records what is scheduled and prints it and each cancel; nothing is shown.
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +16,7 @@ namespace Notifications
 
         public static void CancelAll()
         {
+            Console.WriteLine("Notifications cancelled: " + Scheduled.Count);
             Scheduled.Clear();
         }
     }
