@@ -52,10 +52,11 @@ public static class SceneBuilder
         for (int i = 0; i < 5; i++) attackExec[i] = Exec<AttackExecManager>("SpecialAttackExecManager" + i, 0);
         Add<ShopOmakeStrObj>(Obj("ShopOmakeStrObj")).execManagerScript = shopStrExec;
         Add<ShopOmakeSpeedObj>(Obj("ShopOmakeSpeedObj")).execManagerScript = shopSpeedExec;
+        // The two daily pickups draw from boxes of different goods, so that they are never the same.
         var box1 = Add<BoxGacha>(Obj("PickUpBox1"));
-        box1.boxIndex = new[] { 0, 1, 2, 3 };
+        box1.boxIndex = new[] { 0, 2 };
         var box2 = Add<BoxGacha>(Obj("PickUpBox2"));
-        box2.boxIndex = new[] { 0, 1, 2, 3 };
+        box2.boxIndex = new[] { 1, 3 };
 
         // Background
         var bg = Obj("BG");

@@ -60,6 +60,9 @@ public class ExecManager : MonoBehaviour {
 		if (!PlayerPrefs.HasKey (gameObject.name + "isExec")) {
 			return;
 		}
+		bool isStarted = isExec;
+		long startedTime = startTime;
+		float startedExecTime = time;
 		startTime = long.Parse (PlayerPrefs.GetString (gameObject.name + "startTime"));
 		time = PlayerPrefs.GetFloat (gameObject.name + "time");
 		isExec = bool.Parse (PlayerPrefs.GetString (gameObject.name + "isExec"));
@@ -67,6 +70,12 @@ public class ExecManager : MonoBehaviour {
 		if (isExec && GetElapseSec () >= time) {
 			isExec = false;
 			isFinishFromLoad = true;
+		}
+		//保存したものが終わっていれば、今回の起動で始めたものを続ける
+		if (!isExec && isStarted) {
+			startTime = startedTime;
+			time = startedExecTime;
+			isExec = true;
 		}
 	}
 }

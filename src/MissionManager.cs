@@ -104,7 +104,7 @@ public class MissionManager : MonoBehaviour {
 		case MISSION_TYPE.TWITTER_NUM:
 			return ScriptManager.gameManagerScript.GetTwitterNum ();
 		case MISSION_TYPE.MAX_STAGE:
-			return ScriptManager.enemyManagerScript.GetNowMaxStageLv ();
+			return ScriptManager.enemyManagerScript.GetNowMaxStageLv () + 1;	// 画面のステージ番号は1から
 		case MISSION_TYPE.ENEMY_DEFEAT:
 			return ScriptManager.enemyManagerScript.GetEnemyDefeatNum (missionInfo [id].enemyName);
 		case MISSION_TYPE.ONE_KILL:

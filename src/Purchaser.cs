@@ -48,9 +48,6 @@ public class Purchaser : MonoBehaviour {
 	// 有料ダイヤを増減(マイナスで消費)
 	public void SubDia(int addNum){
 		sumDia += addNum;
-		if (sumDia < 0) {
-			sumDia = 0;
-		}
 	}
 
 	public void Save(){

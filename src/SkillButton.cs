@@ -36,7 +36,7 @@ public class SkillButton : MonoBehaviour {
 		if (skillManagerScript.GetReaderSkillLv (id) >= skillManagerScript.GetReaderLvMax (id)) {
 			btnText.text = "レベルアップ";
 			buttonGray.enabled = true;
-		} else if (charaManagerScript.GetCharaLv (limitId) < skillManagerScript.GetReaderLimitCharaLv (id)) {
+		} else if (!skillManagerScript.GetReaderIsUnLock (id) && charaManagerScript.GetCharaLv (limitId) < skillManagerScript.GetReaderLimitCharaLv (id)) {
 			btnText.text = charaManagerScript.GetCharaName (limitId) + "Lv" + skillManagerScript.GetReaderLimitCharaLv (id);
 			buttonGray.enabled = true;
 		} else {

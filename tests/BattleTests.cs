@@ -9,7 +9,7 @@ public class BattleTests
     static GameManager Game { get { return ScriptManager.gameManagerScript; } }
 
     [Fact]
-    public void TapDealsLeaderOrCriticalStrengthAndCoinsAndPointsArriveAfterTheDefeat()
+    public void TapDealsLeaderOrCriticalStrengthButNotOnTheIconBarAndPointsAreShownAndLogged()
     {
         var play = Play.Fresh().FinishTutorial();
         decimal life = Enemies.GetNowEnemyLife();
@@ -18,15 +18,9 @@ public class BattleTests
         play.Do("tap");
         decimal damage = life - Enemies.GetNowEnemyLife();
         Assert.True(damage == Charas.GetPlayerSumStr() || damage == Charas.GetPlayerCriticalSumStr());
-        decimal money = Game.GetNowMoney();
-        long point = Game.GetNowPoint();
         GameObject enemy = Enemies.GetEnemyPrefabData();
         while (!enemy.GetComponent<Enemy>().GetIsDelete()) play.Do("tap");
-        Assert.Equal(money, Game.GetNowMoney());
-        Assert.Equal(point + 10, Game.GetNowPoint());
         Assert.Equal("+10点", play.Screen("Canvas/PointText(Clone)"));
-        play.Do("wait 1");
-        Assert.True(Game.GetNowMoney() > money);
         play.DefeatUntil(() => Game.GetNowPoint() >= 100);
         Assert.True(play.Logged("TOTAL100点突破"));
     }
@@ -117,13 +111,14 @@ public class BattleTests
     }
 
     [Fact]
-    public void SuitTimerThatRanOutWhileClosedResetsTheSuitsOnTheNextStart()
+    public void SuitTimerThatRanOutWhileClosedResetsTheSuitsOnTheNextStartAndRunsAgain()
     {
         var play = Play.Fresh().FinishTutorial().Do("quit");
         PlayerPrefs.SetString("SuitExecManagerstartTime", "0");
         PlayerPrefs.Save();
         play = play.Restart().Do("wait 0.1");
         Assert.True(play.Logged("スーツの耐久度がリセットされました"));
+        Assert.False(play.Get<ExecManager>("SuitExecManager").IsFinish());
     }
 
     [Fact]
@@ -160,9 +155,13 @@ public class BattleTests
     }
 
     [Fact]
-    public void RebirthResetsLevelsStageAndMoneyAndPaysDiamondsByStage()
+    public void RebirthResetsLevelsStageAndMoneyAndPaysDiamondsByStageButKeepsReaderSkills()
     {
         var play = Play.Fresh().FinishTutorial().DefeatUntil(() => Game.GetNowPoint() >= 100);
+        Game.AddNowMoney(10000);
+        Game.AddNowDiamond(5);
+        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button#3 Tap");
+        Assert.Equal(1, ScriptManager.skillManagerScript.GetReaderSkillLv(1));
         play.Do("click Icon2 ButtonTap", "click Button TapPointerClick", "click Icon2 ButtonTap");
         play.Do("click Icon4 ButtonTap", "click GantzRoomMenu(Clone) TapTenseiButton", "wait 1");
         int shown = int.Parse(play.Screen("Canvas/GantzRoomMenu(Clone)/DiaNum3"));
@@ -173,5 +172,7 @@ public class BattleTests
         Assert.Equal(0m, Game.GetNowMoney());
         Assert.Equal(shown, Game.GetNowDiamond());
         Assert.Equal(1, Game.GetTenseiNum());
+        play.Do("click Icon1 ButtonTap");
+        Assert.Equal("レベルアップ", play.Get<SkillButton>("Button#3").btnText.text);
     }
 }

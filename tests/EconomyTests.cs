@@ -25,6 +25,17 @@ public class EconomyTests
     }
 
     [Fact]
+    public void TheStageMissionIsReachedAtTheStageThatTheScreenShows()
+    {
+        var play = Play.Fresh().FinishTutorial();
+        play.DefeatUntil(() => play.Screen("Canvas/StageNumText") == "4");
+        Assert.False(Missions.GetIsAcquisition(2));
+        play.Defeat();
+        Assert.Equal("5", play.Screen("Canvas/StageNumText"));
+        Assert.True(Missions.GetIsAcquisition(2));
+    }
+
+    [Fact]
     public void AMissionAtItsLastLevelShowsComplete()
     {
         var play = Play.Fresh().FinishTutorial();
@@ -119,7 +130,7 @@ public class EconomyTests
     }
 
     [Fact]
-    public void TheDailyPickupsChangeWhenTheDayChanges()
+    public void TheDailyPickupsChangeWhenTheDayChangesAndAreNeverTheSameGoods()
     {
         var play = Play.Fresh().FinishTutorial();
         int pickup = Shop.GetNowPickUpIndex1();
@@ -127,6 +138,12 @@ public class EconomyTests
         play.Do("wait 0.1");
         Assert.NotEqual(pickup, Shop.GetNowPickUpIndex1());
         Assert.Equal(Shop.pickupCharaGoodsName[Shop.GetNowPickUpIndex1()], Shop.GetGoodsName(1));
+        for (int day = 0; day < 8; day++)
+        {
+            Assert.NotEqual(Shop.GetNowPickUpIndex1(), Shop.GetNowPickUpIndex2());
+            PlayerPrefs.SetInt("ShopDay", PlayerPrefs.GetInt("ShopDay") + 1);
+            play.Do("wait 0.1");
+        }
     }
 
     [Fact]

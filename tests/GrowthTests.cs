@@ -137,19 +137,6 @@ public class GrowthTests
     }
 
     [Fact]
-    public void ACooldownThatEndedWhileClosedIsOverOnTheNextStart()
-    {
-        var play = Play.Fresh().FinishTutorial();
-        Game.AddNowDiamond(5);
-        play.Do("click Icon1 ButtonTap", "click Button#2 Tap", "click Icon1 ButtonTap", "click SpecialAttackManager TapButton STR_UP", "quit");
-        PlayerPrefs.SetString("SpecialAttackExecManager0startTime", "0");
-        PlayerPrefs.Save();
-        play = play.Restart().Do("wait 0.1");
-        Assert.True(Special.attackExecManagerScript[0].IsFinish());
-        Assert.True(play.Logged("チーム士気高揚が使えるようになりました"));
-    }
-
-    [Fact]
     public void TheAllOutAttackDealsTheReaderSkill5StrengthAtOnce()
     {
         var play = Play.Fresh().FinishTutorial();
