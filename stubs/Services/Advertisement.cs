@@ -4,7 +4,7 @@ using System;
 
 namespace Ads
 {
-    public enum ShowResult { Finished, Skipped, Failed }
+    public enum ShowResult { Finished }
 
     public static class Advertisement
     {

@@ -13,22 +13,7 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject(string objectName) : this(objectName, new Type[0]) { }
-
-        public GameObject(string objectName, params Type[] componentTypes)
-        {
-            name = objectName;
-            transform = new RectTransform();
-            Attach(transform);
-            Engine.Register(this);
-            foreach (Type t in componentTypes)
-            {
-                if (t != typeof(RectTransform) && t != typeof(Transform))
-                {
-                    AddComponent(t);
-                }
-            }
-        }
+        public GameObject(string objectName) : this(objectName, new RectTransform(), true) { }
 
         internal GameObject(string objectName, Transform newTransform, bool register)
         {

@@ -6,7 +6,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began }
 
     public enum KeyCode { None, A, Escape }
 
@@ -37,7 +37,7 @@ namespace UnityEngine
         public static float time;
     }
 
-    public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
+    public enum RuntimePlatform { WindowsEditor, Android }
 
     public static class Application
     {
@@ -86,7 +86,6 @@ namespace UnityEngine
         }
 
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
-        public static void DeleteAll() { Values.Clear(); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
         public static int GetInt(string key) { return GetInt(key, 0); }
