@@ -62,7 +62,7 @@ public class Host
                 Click(w[1], w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
                 break;
             case "type":
-                Type(w[1], string.Join(" ", w.Skip(2)));
+                TypeText(w[1], string.Join(" ", w.Skip(2)));
                 break;
             case "pause":
                 Engine.Broadcast("OnApplicationPause", true);
@@ -130,8 +130,8 @@ public class Host
         }
         foreach (Component c in go.GetComponents())
         {
-            if (c is SpecialAttackManager special && method == "TapButton"
-                && !special.button[(int)Enum.Parse(typeof(SpecialAttackManager.SPECIAL_ATTACK_TYPE), arg)].enabled) return;
+            if (c is SpecialAttackManager special && method == "TapButton" && Enum.TryParse(arg, out SpecialAttackManager.SPECIAL_ATTACK_TYPE type)
+                && (int)type < special.button.Length && !special.button[(int)type].enabled) return;
             if (!covers.TryGetValue(c.GetType().Name + "." + method, out string field)) continue;
             var cover = (Image)c.GetType().GetField(field).GetValue(c);
             if (cover != null && cover.enabled && cover.gameObject.activeInHierarchy)
@@ -145,7 +145,7 @@ public class Host
     }
 
     // Typing into an input field: the text goes into the field's Text.
-    public void Type(string target, string text)
+    public void TypeText(string target, string text)
     {
         GameObject go = Find(target);
         Text field = go == null ? null : go.GetComponent<Text>() ?? go.transform.FindChild("Text")?.GetComponent<Text>();
