@@ -119,7 +119,8 @@ public class Host
     };
 
     // What a touch on a button does: a message to the active object NAME (NAME#2 is the second of that name).
-    // A touch on a greyed button lands on its cover (the script's NoTap where it has one); a hidden button takes none.
+    // A touch on a greyed button lands on its cover (the script's NoTap where it has one); a hidden button (its cover's
+    // group not shown) takes none.
     public void Click(string target, string method, string arg)
     {
         GameObject go = Find(target);
@@ -134,7 +135,8 @@ public class Host
                 && (int)type < special.button.Length && !special.button[(int)type].enabled) return;
             if (!covers.TryGetValue(c.GetType().Name + "." + method, out string field)) continue;
             var cover = (Image)c.GetType().GetField(field).GetValue(c);
-            if (cover != null && cover.enabled && cover.gameObject.activeInHierarchy)
+            if (cover != null && !cover.gameObject.activeInHierarchy) return;
+            if (cover != null && cover.enabled)
             {
                 if (c.GetType().GetMethod("NoTap") != null) go.SendMessage("NoTap");
                 return;

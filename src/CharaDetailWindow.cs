@@ -171,6 +171,7 @@ public class CharaDetailWindow : MonoBehaviour {
 			}
 				
 		} else {//本番用
+			UpdateSkillButton ();
 			if (charaManagerScript.GetIsDie (charaId) || charaManagerScript.GetCharaLv (charaId) == 0) {
 				buttonGray1.enabled = true;
 				if (buttonGray2 != null) {
@@ -187,7 +188,6 @@ public class CharaDetailWindow : MonoBehaviour {
 					newIcon3.enabled = false;
 				}
 			}
-			UpdateSkillButton ();
 		}
 	}
 

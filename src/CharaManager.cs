@@ -192,7 +192,7 @@ public class CharaManager : MonoBehaviour {
                 {
                     charaInfo[i].deathFlag = false;
                     charaInfo[i].deathCount = 0;
-                    return;
+                    continue;
                 }
                 charaInfo[i].deathCount += GameManager.deltaTime;
                 if(charaInfo[i].deathCount >= deathTimingMax)

@@ -462,10 +462,10 @@ public class EnemyManager : MonoBehaviour
 			}
 			if (ScriptManager.iconManagerScript.GetNowIconType() != IconManager.ICON_TYPE.CLOSE)
 			{
-				for (int i = 0; i < tapCount; i++)
+				for (int i = 0; i < Input.touches.Length; i++)
 				{
 					Vector3 touchPlace = Camera.main.ScreenToViewportPoint(Input.touches[i].position);
-					if (touchPlace.y < 0.42f)
+					if (Input.touches[i].phase == TouchPhase.Began && touchPlace.y < 0.42f)
 					{
 						return;
 					}
@@ -673,7 +673,7 @@ public class EnemyManager : MonoBehaviour
 					}
 					formerBossLife = defaultEnemyLife;
 					isBossButton = false;
-					ScriptManager.gameManagerScript.AddPoint((long)((greatBossBasePoint + (stageLv + 1) * commonPointRateA + (stageLv + 1) * greateBossPointRateA) * ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_POINT_UP)));
+					ScriptManager.gameManagerScript.AddPoint((long)((greatBossBasePoint + (stageLv + 1) * commonPointRateA + (stageLv + 1) * greateBossPointRateA) * ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.BOSS_POINT_UP)));
 					ScriptManager.soundManagerScript.PlayBGM(SoundManager.BGM.BOSS_JIN, false);
 
 					for (int i = 0; i < 15; i++)

@@ -13,6 +13,7 @@ public class EnemyMarkGrp : MonoBehaviour {
 		int mark = 10 - (int)(ScriptManager.skillManagerScript.GetNakamaSkillRate (SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN)+1);
 		if (mark > 0) {
 			Vector3 movePosition = basePosition + new Vector3 (movePositionX * mark,0,0);
+			transform.localPosition = movePosition;
 			for (int i = 9; i >= 0; i--) {
 				if (enemyMarkImage [i] != null) {
 					Destroy (enemyMarkImage [i].gameObject);

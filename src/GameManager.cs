@@ -329,14 +329,14 @@ public class GameManager : MonoBehaviour {
 	}
 	void Load(){
 		if (!PlayerPrefs.HasKey ("tutorial")) {
-			PlayerPrefs.SetInt ("Day", System.DateTime.Now.Date.Day);
+			PlayerPrefs.SetInt ("Day", System.DateTime.Now.Date.Subtract (System.DateTime.MinValue).Days);
 			return;
 		}
 		if (PlayerPrefs.HasKey ("Day")) {
 			adNumLimitCount = PlayerPrefs.GetInt ("adNumLimitCount");
-			if (PlayerPrefs.GetInt ("Day") != System.DateTime.Now.Date.Day) {
+			if (PlayerPrefs.GetInt ("Day") != System.DateTime.Now.Date.Subtract (System.DateTime.MinValue).Days) {
 				adNumLimitCount = 0;
-				PlayerPrefs.SetInt ("Day", System.DateTime.Now.Date.Day);
+				PlayerPrefs.SetInt ("Day", System.DateTime.Now.Date.Subtract (System.DateTime.MinValue).Days);
 			} else {
 				Debug.Log ("本日受け取り済み");
 			}
@@ -359,7 +359,7 @@ public class GameManager : MonoBehaviour {
 			}
 			isPush = bool.Parse (PlayerPrefs.GetString ("isPush"));
 		} else {
-			PlayerPrefs.SetInt ("Day", System.DateTime.Now.Date.Day);
+			PlayerPrefs.SetInt ("Day", System.DateTime.Now.Date.Subtract (System.DateTime.MinValue).Days);
 		}
 	}
 	void AllSave(){

@@ -210,12 +210,12 @@ public class GantzRoomMenu : MonoBehaviour {
 				case GantzRoomMenu.STATE.WEAPON:
 					if (this.deathMarkInfo [i].isWeapon) {
 						//天に召されている
-						if (this.charaManagerScript.GetIsDie (this.charaManagerScript.GetCharaId (i))) {
+						if (this.charaManagerScript.GetIsDie (i)) {
 							Debug.Log ("index===" + i);
 							this.SetDeathMarkAddColor (i);
 							this.SetCharaGrayAddColor (i);
 						//まだ仲間になっていない
-						} else if (this.charaManagerScript.GetCharaLv (this.charaManagerScript.GetCharaId (i)) == 0) {
+						} else if (this.charaManagerScript.GetCharaLv (i) == 0) {
 							this.SetDeathMarkSubColor (i);
 							this.SetCharaGrayAddColor (i);
 						} else {
@@ -230,7 +230,7 @@ public class GantzRoomMenu : MonoBehaviour {
 				case GantzRoomMenu.STATE.REVIVAL:
 					if (this.deathMarkInfo [i].isRevival) {
 						//天に召されている
-						if (this.charaManagerScript.GetIsDie (this.charaManagerScript.GetCharaId (i))) {
+						if (this.charaManagerScript.GetIsDie (i)) {
 							Debug.Log ("index===" + i);
 							this.SetDeathMarkAddColor (i);
 							this.SetCharaGraySubColor (i);
@@ -277,8 +277,6 @@ public class GantzRoomMenu : MonoBehaviour {
 		if (Input.GetMouseButton (0))
 		{
 			if (Mathf.Abs (this.touchPosition.x - this.touchStartPosition.x) < GantzRoomMenu.swipeRange) {
-				this.touchStartPosition = this.touchPosition;
-
 				this.isSwipe = false;
 
 			} else {

@@ -28,6 +28,7 @@ public class MissionButton : MonoBehaviour {
 		if (this.missionManagerScript.GetIsLvMax(this.id)) {
 
 			this.infoText.text = "ーーーーー";
+			this.costText.text = "";
 			this.completeImage.enabled = true;
 
 		} else {

@@ -71,9 +71,9 @@ public class PositionManager : MonoBehaviour {
 			positionPos.fileName = fileName;
 			positionPos.name = values[0];
 
-			positionPos.xPos = float.Parse( values[1] );
-			positionPos.yPos = float.Parse( values[2] );
-			positionPos.zOffset = float.Parse( values[3] );
+			positionPos.xPos = float.Parse( values[1], System.Globalization.CultureInfo.InvariantCulture );
+			positionPos.yPos = float.Parse( values[2], System.Globalization.CultureInfo.InvariantCulture );
+			positionPos.zOffset = float.Parse( values[3], System.Globalization.CultureInfo.InvariantCulture );
 			
 			positionList.Add( positionPos );
 		}
@@ -175,7 +175,7 @@ public class PositionManager : MonoBehaviour {
 		// 配置位置から探す
 		for( int i = 0; i < positionList.Count; i++){
 			PositionManager.PositionInfo posInfo = positionList[i];
-			if( posInfo.name == positionName ){
+			if( posInfo.name == positionName && ( string.IsNullOrEmpty( fileName ) == true || fileName == posInfo.fileName ) ){
 				if( nameIndex == nameSameCount ){
 					// GameObjectの位置を書込み済テーブルから設定
 					returnPos.x = posInfo.xPos;

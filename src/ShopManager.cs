@@ -58,7 +58,7 @@ public class ShopManager : MonoBehaviour {
     }
 
     //日付が変わっていた場合
-    if ( PlayerPrefs.GetInt( "ShopDay" ) != System.DateTime.Now.Date.Day ) {
+    if ( PlayerPrefs.GetInt( "ShopDay" ) != System.DateTime.Now.Date.Subtract( System.DateTime.MinValue ).Days ) {
       //PickUp変更処理
       ChangePickUp();
 
@@ -69,7 +69,7 @@ public class ShopManager : MonoBehaviour {
       }
 
       //セーブ
-      PlayerPrefs.SetInt( "ShopDay", System.DateTime.Now.Date.Day );
+      PlayerPrefs.SetInt( "ShopDay", System.DateTime.Now.Date.Subtract( System.DateTime.MinValue ).Days );
     }
     else {
       //何もしない
@@ -287,10 +287,10 @@ public class ShopManager : MonoBehaviour {
         if ( shopInfo[i].getCharaId[0] == pickupId[ nowPickUpIndex1 ]) {
           return shopInfo[i].isBuy;
         }
-        if ( shopInfo[i].getCharaId[0] == -1 ) {
+        if ( pickupId[ nowPickUpIndex1 ] == -1 ) {
           return ScriptManager.charaManagerScript.GetIsBuyCostume(0);
         }
-        if ( shopInfo[i].getCharaId[0] == -2 ) {
+        if ( pickupId[ nowPickUpIndex1 ] == -2 ) {
           return ScriptManager.charaManagerScript.GetIsBuyCostume(6);
         }
       }
@@ -306,10 +306,10 @@ public class ShopManager : MonoBehaviour {
         if ( shopInfo[i].getCharaId[0] == pickupId[nowPickUpIndex2] ) {
           return shopInfo[i].isBuy;
         }
-        if ( shopInfo[i].getCharaId[0] == -1 ) {
+        if ( pickupId[nowPickUpIndex2] == -1 ) {
           return ScriptManager.charaManagerScript.GetIsBuyCostume(0);
         }
-        if ( shopInfo[i].getCharaId[0] == -2 ) {
+        if ( pickupId[nowPickUpIndex2] == -2 ) {
           return ScriptManager.charaManagerScript.GetIsBuyCostume(6);
         }
       }
@@ -325,11 +325,11 @@ public class ShopManager : MonoBehaviour {
         if ( shopInfo[setId].getCharaId[j] >= 0 ) {
           isBuy = ScriptManager.charaManagerScript.GetIsBuy( shopInfo[setId].getCharaId[j] );
         }
-        else if ( shopInfo[i].getCharaId.Length > 0 ) {
-          if ( shopInfo[i].getCharaId[0] == -1 ) {
+        else if ( shopInfo[setId].getCharaId.Length > 0 ) {
+          if ( shopInfo[setId].getCharaId[j] == -1 ) {
             isBuy = ScriptManager.charaManagerScript.GetIsBuyCostume( 0 );
           }
-          if ( shopInfo[i].getCharaId[0] == -2 ) {
+          if ( shopInfo[setId].getCharaId[j] == -2 ) {
             isBuy = ScriptManager.charaManagerScript.GetIsBuyCostume( 6 );
           }
         }
@@ -380,14 +380,14 @@ public class ShopManager : MonoBehaviour {
           if ( i == 1 || i == 2 ) {
             shopInfo[i].getCharaId[0] = PlayerPrefs.GetInt( "ShopInfoGetCharaId" + i );
           }
-          shopInfo[i].isBuy = bool.Parse( PlayerPrefs.GetString( "ShopInfoIsBuy" + i ) );
+          shopInfo[i].isBuy = bool.Parse( PlayerPrefs.GetString( "ShopInfoIsBuy" + i, shopInfo[i].isBuy.ToString() ) );
         }
       }
     }
     else {
       ChangePickUp();
       //セーブ
-      PlayerPrefs.SetInt( "ShopDay", System.DateTime.Now.Date.Day );
+      PlayerPrefs.SetInt( "ShopDay", System.DateTime.Now.Date.Subtract( System.DateTime.MinValue ).Days );
     }
   }
 }

@@ -482,7 +482,7 @@ public class SkillManager : MonoBehaviour
             for (int i = 0; i < nakamaSkillInfo.Length; i++)
             {
                 nakamaSkillInfo[i].skillLv = PlayerPrefs.GetInt("nakamaSkillLv" + i);
-                nakamaSkillInfo[i].isUnLock = bool.Parse(PlayerPrefs.GetString("nakamaIsUnLock" + i));
+                nakamaSkillInfo[i].isUnLock = bool.Parse(PlayerPrefs.GetString("nakamaIsUnLock" + i, nakamaSkillInfo[i].isUnLock.ToString()));
             }
         }
         if (PlayerPrefs.HasKey("readerSkillLv0"))
@@ -490,7 +490,7 @@ public class SkillManager : MonoBehaviour
             for (int i = 0; i < readerSkillInfo.Length; i++)
             {
                 readerSkillInfo[i].skillLv = PlayerPrefs.GetInt("readerSkillLv" + i);
-                readerSkillInfo[i].isUnLock = bool.Parse(PlayerPrefs.GetString("readerIsUnLock" + i));
+                readerSkillInfo[i].isUnLock = bool.Parse(PlayerPrefs.GetString("readerIsUnLock" + i, readerSkillInfo[i].isUnLock.ToString()));
             }
         }
     }

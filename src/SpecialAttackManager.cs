@@ -173,6 +173,7 @@ public class SpecialAttackManager : MonoBehaviour
                         if (i == 3)
                         {
                             Debug.Log("おわり");
+                            GameObject.Find("effectManager").SendMessage("StopEffect");
                         }
                     }
                     //発動EffectOn

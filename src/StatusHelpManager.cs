@@ -50,6 +50,10 @@ public class StatusHelpManager : MonoBehaviour
         {
             isStartPosition = true;
         }
+        else
+        {
+            isStartPosition = false;
+        }
         //居たい場所に着いたら
         if (Vector3.Distance(nowPosition, movePosition) < 1)
         {
@@ -119,7 +123,6 @@ public class StatusHelpManager : MonoBehaviour
             if (Mathf.Abs(touchPosition.x - touchStartPosition.x) < swipeRange)
             {
                 isSwipe = false;
-                touchStartPosition = touchPosition;
             }
             else
             {

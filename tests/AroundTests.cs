@@ -138,7 +138,9 @@ public class AroundTests
         Assert.Equal(-640f, pages.transform.localPosition.x);
         play.Do("swipe 200 600 500 600", "wait 2");
         Assert.Equal(0f, pages.transform.localPosition.x);
-        play.Do("swipe 500 600 200 600", "wait 2", "tap 300 600", "wait 2");
+        play.Do("swipe 500 600 200 600", "wait 2").Drag(200, 400, 600, 8).Do("wait 2");
+        Assert.Equal(0f, pages.transform.localPosition.x);
+        play.Do("tap 300 600", "wait 2", "tap 300 600", "wait 2");
         Assert.Equal(-1280f, pages.transform.localPosition.x);
         play.Do("tap 300 600", "wait 2");
         Assert.Null(GameObject.Find("StatusMenu(Clone)"));
@@ -154,6 +156,7 @@ public class AroundTests
         Assert.True(positions.GetPosition(chara, "position_main", 1));
         Assert.Equal(new Vector3(24, 300, 0).ToString(), chara.transform.position.ToString());
         Assert.Equal(new Vector3(-200, -100, 0).ToString(), positions.GetPosition("Chara0", "position_main").ToString());
+        Assert.Equal(new Vector3(0, 0, 0).ToString(), positions.GetPosition("Chara0", "position_other").ToString());
         chara.GetComponent<SpriteRenderer>().sprite = new Sprite("Unknown");
         Assert.False(positions.GetPosition(chara, "position_main"));
     }

@@ -62,7 +62,10 @@ public class BattleTests
         var play = Play.Fresh().FinishTutorial();
         play.DefeatUntil(() => Enemies.GetEnemyType() == EnemyManager.ENEMY_TYPE.GREAT_BOSS);
         Assert.Equal(59, Enemies.stageLv);
+        ScriptManager.skillManagerScript.AddNakamaSkillLv(SkillManager.SKILL_TYPE.BOSS_POINT_UP);
+        long points = Game.GetNowPoint();
         play.Defeat();
+        Assert.Equal(points + 60, Game.GetNowPoint());
         Assert.Equal(5, Game.GetNowDiamond());
         Assert.Equal("大阪・道頓堀", play.Screen("Canvas/StageEffect(Clone)/UI_effect_stage02/StageName"));
     }
@@ -72,7 +75,7 @@ public class BattleTests
     {
         var play = Play.Fresh().FinishTutorial();
         Game.AddNowMoney(1000000);
-        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapLvUpPlus2", "click Icon1 ButtonTap");
+        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapPointerClick", "click Button TapLvUpPlus2", "click Icon1 ButtonTap");
         Assert.Equal(0, Enemies.GetOneKillNum());
         play.Do("tap");
         Assert.True(Enemies.GetEnemyPrefabData().GetComponent<Enemy>().GetIsDelete());
@@ -140,7 +143,7 @@ public class BattleTests
     public void GantzRoomUpgradesAWeaponButNotForAnAbsentCharacterOrWithoutPoints()
     {
         var play = Play.Fresh().FinishTutorial().DefeatUntil(() => Game.GetNowPoint() >= 100);
-        play.Do("click Icon4 ButtonTap", "click GantzRoomMenu(Clone) TapWeaponButton", "wait 1", "swipe 500 600 300 600", "wait 0.5");
+        play.Do("click Icon4 ButtonTap", "click GantzRoomMenu(Clone) TapWeaponButton", "wait 1").Drag(500, 300, 600, 8).Do("wait 0.5");
         Assert.Equal("加藤", play.Screen("Canvas/GantzRoomMenu(Clone)/CharaName"));
         play.Do("click GantzRoomMenu(Clone) TapDecisionButton");
         Assert.Equal("足りません", play.Screen("Canvas/NotBuyText(Clone)"));
@@ -160,7 +163,7 @@ public class BattleTests
         var play = Play.Fresh().FinishTutorial().DefeatUntil(() => Game.GetNowPoint() >= 100);
         Game.AddNowMoney(10000);
         Game.AddNowDiamond(5);
-        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button#3 Tap");
+        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button#3 Tap");
         Assert.Equal(1, ScriptManager.skillManagerScript.GetReaderSkillLv(1));
         play.Do("click Icon2 ButtonTap", "click Button TapPointerClick", "click Icon2 ButtonTap");
         play.Do("click Icon4 ButtonTap", "click GantzRoomMenu(Clone) TapTenseiButton", "wait 1");

@@ -15,6 +15,8 @@ public class GrowthTests
         Game.AddNowMoney(10000);
         play.Do("click Icon2 ButtonTap", "click Button TapPointerClick");
         Assert.Null(Host.Find("ButtonPlusBg"));
+        play.Do("click Button TapLvUpPlus1");
+        Assert.Equal(1, Charas.GetCharaLv(1));
         play.Do("click Button TapPointerClick");
         Assert.Equal(2, Charas.GetCharaLv(1));
         decimal money = Game.GetNowMoney();
@@ -67,7 +69,7 @@ public class GrowthTests
         var window = play.Get<CharaDetailWindow>("NakamaDetailWindow(Clone)");
         Assert.Equal("加藤Lv5", window.buttonText1.text);
         Assert.True(window.buttonGray1.enabled);
-        play.Do("click IconManager DeleteWindow", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button TapCharaDetail");
+        play.Do("click IconManager DeleteWindow", "click Button TapPointerClick", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button TapCharaDetail");
         window = play.Get<CharaDetailWindow>("NakamaDetailWindow(Clone)");
         Assert.Equal("解除する", window.buttonText1.text);
         Assert.True(window.buttonGray1.enabled);
@@ -80,6 +82,14 @@ public class GrowthTests
         Assert.Equal(5, Game.GetNowDiamond());
         Assert.True(Charas.GetPlayerSumStr() > str);
         Assert.Equal("レベルアップ", window.buttonText1.text);
+        play.Do("click IconManager DeleteWindow");
+        for (int i = 0; i < 3; i++) Charas.AddSuitCount(1);
+        Game.AddNowDiamond(100);
+        play.Do("wait 10.5", "click Button TapCharaDetail");
+        Assert.True(Charas.GetIsDie(1));
+        Assert.True(play.Get<CharaDetailWindow>("NakamaDetailWindow(Clone)").buttonGray1.enabled);
+        play.Do("click NakamaDetailWindow(Clone) TapSkillButton1");
+        Assert.Equal(1, Skills.GetNakamaSkillLv(SkillManager.SKILL_TYPE.TAP_DAMAGE_UP));
     }
 
     [Fact]
@@ -142,8 +152,8 @@ public class GrowthTests
         var play = Play.Fresh().FinishTutorial();
         Game.AddNowMoney(100000);
         Game.AddNowDiamond(5);
-        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button TapLvUpPlus1");
-        Assert.Equal(22, Charas.GetCharaLv(0));
+        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button TapLvUpPlus1");
+        Assert.Equal(23, Charas.GetCharaLv(0));
         play.Do("click Button#6 Tap", "click Icon1 ButtonTap");
         decimal life = ScriptManager.enemyManagerScript.GetNowEnemyLife();
         decimal strength = Charas.GetReaderSkill5Str();
@@ -159,7 +169,7 @@ public class GrowthTests
         var play = Play.Fresh().FinishTutorial();
         Game.AddNowMoney(100000);
         Game.AddNowDiamond(5);
-        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button TapLvUpPlus1", "click Button#5 Tap", "click Icon1 ButtonTap");
+        play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button TapLvUpPlus1", "click Button#5 Tap", "click Icon1 ButtonTap");
         play.Do("click SpecialAttackManager TapButton MONEY_UP", "wait 0.1");
         Assert.Equal(2f, Special.GetNowRate(3));
         decimal money = Game.GetNowMoney();

@@ -62,6 +62,23 @@ public class Play
         return this;
     }
 
+    // A slow drag: the finger moves a little each frame, from x1 to x2 at height y.
+    public Play Drag(float x1, float x2, float y, int frames)
+    {
+        Engine.Mouse(new Vector2(x1, y), true, true, false);
+        Host.Frame();
+        for (int i = 1; i <= frames; i++)
+        {
+            Engine.Mouse(new Vector2(x1 + (x2 - x1) * i / frames, y), false, true, false);
+            Host.Frame();
+        }
+        Engine.Mouse(new Vector2(x2, y), false, false, true);
+        Host.Frame();
+        Engine.Mouse(new Vector2(x2, y), false, false, false);
+        Assert.Empty(Engine.Errors);
+        return this;
+    }
+
     // The wall-clock timers need the frames in real time.
     public Play RealWait(float seconds)
     {

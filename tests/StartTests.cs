@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 using UnityEngine;
 using Xunit;
 
@@ -55,6 +58,16 @@ public class StartTests
         play = play.Restart();
         Assert.Equal(money.ToString("N0"), play.Screen("Canvas/MoneyText"));
         Assert.Equal("3", play.Screen("Canvas/StageNumText"));
+        Assert.Equal(1, ScriptManager.charaManagerScript.GetCharaLv(1));
+        // A save from before the last skills and shop goods were added.
+        play.Do("quit");
+        string[] added = { "nakamaIsUnLock" + (ScriptManager.skillManagerScript.nakamaSkillInfo.Length - 1), "readerIsUnLock4", "ShopInfoIsBuy11" };
+        var prefs = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(PlayerPrefs.FilePath));
+        foreach (string key in added) prefs.Remove(key);
+        File.WriteAllText(PlayerPrefs.FilePath, JsonSerializer.Serialize(prefs));
+        PlayerPrefs.Reload();
+        play = play.Restart().Do("wait 0.1");
+        Assert.Equal(money.ToString("N0"), play.Screen("Canvas/MoneyText"));
         Assert.Equal(1, ScriptManager.charaManagerScript.GetCharaLv(1));
     }
 }

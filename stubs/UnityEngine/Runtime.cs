@@ -93,7 +93,8 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
         public static float GetFloat(string key) { return Values.TryGetValue(key, out string v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : 0f; }
         public static void SetString(string key, string value) { Values[key] = value; }
-        public static string GetString(string key) { return Values.TryGetValue(key, out string v) ? v : ""; }
+        public static string GetString(string key) { return GetString(key, ""); }
+        public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
     }
 
     // Text assets are files NAME.txt in RESOURCES_DIR, or in the Resources folder beside the program.
