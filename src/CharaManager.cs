@@ -636,7 +636,7 @@ public class CharaManager : MonoBehaviour {
             }
         }
         return baseStrSum
-             * (decimal)rateSum
+             * rateSum
              * (decimal)ScriptManager.skillManagerScript.GetReaderSkillRate(SkillManager.SKILL_TYPE.STR_RATE_UP);
     }
 

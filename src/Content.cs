@@ -19,7 +19,7 @@ public class Content : MonoBehaviour {
 			for (int number = 1; number < charaManager.GetCharaMax (); number++) {
 				for (int i = 0; i < charaManager.GetCharaMax (); i++) {
 					if (GameObject.Find ("CharaManager").GetComponent<CharaManager> ().GetCharaId (i) == number) {
-						GameObject node = GameObject.Instantiate (nodePrefab) as GameObject;
+						GameObject node = GameObject.Instantiate (nodePrefab);
 						node.transform.SetParent (this.transform, false);
 						node.transform.FindChild ("Button").GetComponent<NakamaButton> ().Init (i);
 						break;
@@ -29,12 +29,12 @@ public class Content : MonoBehaviour {
 			break;
 
 		case IconManager.ICON_TYPE.READER:
-			GameObject node2 = GameObject.Instantiate (nodePrefab2) as GameObject;
+			GameObject node2 = GameObject.Instantiate (nodePrefab2);
 			node2.transform.SetParent (this.transform, false);
 			node2.transform.FindChild ("Button").GetComponent<NakamaButton> ().Init (0);
 
 			for(int i = 0;i<GameObject.Find ("SkillManager").GetComponent<SkillManager>().GetReaderSkillMax();i++) {
-				GameObject node = GameObject.Instantiate (nodePrefab) as GameObject;
+				GameObject node = GameObject.Instantiate (nodePrefab);
 				node.transform.SetParent (this.transform, false);
 
 				node.transform.FindChild ("Button").GetComponent<SkillButton> ().Init (i);
@@ -45,7 +45,7 @@ public class Content : MonoBehaviour {
 		case IconManager.ICON_TYPE.MISSION:
 
 			for(int i = 0;i<GameObject.Find ("MissionManager").GetComponent<MissionManager>().GetMissionMax();i++) {
-				GameObject node = GameObject.Instantiate (nodePrefab) as GameObject;
+				GameObject node = GameObject.Instantiate (nodePrefab);
 				node.transform.SetParent (this.transform, false);
 
 				node.transform.FindChild ("Button").GetComponent<MissionButton> ().Init (i);
@@ -57,7 +57,7 @@ public class Content : MonoBehaviour {
 
                 for (int i = 0; i < ScriptManager.shopManagerScript.GetNodeMax(); i++)
                 {
-                    GameObject node = GameObject.Instantiate(nodePrefab) as GameObject;
+                    GameObject node = GameObject.Instantiate(nodePrefab);
                     node.transform.SetParent(this.transform, false);
 
                     node.GetComponent<ShopListNode>().Init(i);
@@ -73,7 +73,7 @@ public class Content : MonoBehaviour {
 				if (logManager.GetLogText (i) == string.Empty) {
 					break;
 				}
-				GameObject node = GameObject.Instantiate (nodePrefab) as GameObject;
+				GameObject node = GameObject.Instantiate (nodePrefab);
 				node.transform.SetParent (this.transform, false);
 				node.GetComponent<BattleLogNode> ().Init (logManager.GetLogText (i), logManager.GetColor (i));
 			}

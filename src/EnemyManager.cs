@@ -167,7 +167,7 @@ public class EnemyManager : MonoBehaviour
 				randomAdIndex = 0;
 				InitRandomAd();
 				Debug.Log("Boss Windows Start");
-				AdsBossWindowData = Instantiate(AdsBossWindowPrefab) as GameObject;
+				AdsBossWindowData = Instantiate(AdsBossWindowPrefab);
 				AdsBossWindowData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 				isAdsWindow = true;
 				isBossReStart = true;
@@ -494,7 +494,7 @@ public class EnemyManager : MonoBehaviour
 				{
 					decimal damage = charaManagerScript.GetPlayerSumStr();
 
-					GameObject damageData = Instantiate(damageTextPrefab) as GameObject;
+					GameObject damageData = Instantiate(damageTextPrefab);
 					damageData.name = "DamageText";
 					damageData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 					TapSubEnemyLife(damage);
@@ -525,7 +525,7 @@ public class EnemyManager : MonoBehaviour
 
 	public void SetCriticalDamage(decimal damage)
 	{
-		GameObject damageData = Instantiate(damageTextPrefab) as GameObject;
+		GameObject damageData = Instantiate(damageTextPrefab);
 		damageData.name = "DamageText";
 		damageData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 
@@ -567,7 +567,7 @@ public class EnemyManager : MonoBehaviour
 
 					for (int i = 0; i < 4; i++)
 					{
-						GameObject bloodEffectData = Instantiate(bloodEffectPrefab) as GameObject;
+						GameObject bloodEffectData = Instantiate(bloodEffectPrefab);
 						bloodEffectData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 					}
 
@@ -608,7 +608,7 @@ public class EnemyManager : MonoBehaviour
 
 					for (int i = 0; i < 15; i++)
 					{
-						GameObject bloodEffectData = Instantiate(bloodEffectPrefab) as GameObject;
+						GameObject bloodEffectData = Instantiate(bloodEffectPrefab);
 						bloodEffectData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 					}
 					
@@ -678,7 +678,7 @@ public class EnemyManager : MonoBehaviour
 
 					for (int i = 0; i < 15; i++)
 					{
-						GameObject bloodEffectData = Instantiate(bloodEffectPrefab) as GameObject;
+						GameObject bloodEffectData = Instantiate(bloodEffectPrefab);
 						bloodEffectData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 					}
 					
@@ -774,12 +774,12 @@ public class EnemyManager : MonoBehaviour
 
 			if (!isReview)
 			{
-				GameObject reviewWindowData = Instantiate(reviewWindowPrefab) as GameObject;
+				GameObject reviewWindowData = Instantiate(reviewWindowPrefab);
 				reviewWindowData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 			}
 			else
 			{
-				GameObject snsBossWindowData = Instantiate(snsBossWindowPrefab) as GameObject;
+				GameObject snsBossWindowData = Instantiate(snsBossWindowPrefab);
 				snsBossWindowData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 			}
 			snsBossCount = 0;
@@ -790,7 +790,7 @@ public class EnemyManager : MonoBehaviour
 			{
 				if (UnityEngine.Random.Range(0, 100) < 40)
 				{
-					GameObject snsBossWindowData = Instantiate(snsBossWindowPrefab) as GameObject;
+					GameObject snsBossWindowData = Instantiate(snsBossWindowPrefab);
 					snsBossWindowData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 					isBossTweetCreate = false;
 				}
@@ -857,7 +857,7 @@ public class EnemyManager : MonoBehaviour
 
 	private void CreateMiddleBoss()
 	{
-		enemyPrefabData = Instantiate(middleBossPrefab[middleBossRotationIndex]) as GameObject;
+		enemyPrefabData = Instantiate(middleBossPrefab[middleBossRotationIndex]);
 		enemyPrefabData.transform.localScale = new Vector3(1.25f, 1.25f, 1.25f);
 		enemyType = ENEMY_TYPE.MIDDLE_BOSS;
 		isBossButton = true;
@@ -872,7 +872,7 @@ public class EnemyManager : MonoBehaviour
 		}
 		enemyMaxLife = enemyLife;
 
-		GameObject bossLogoData = Instantiate(bossStageEffectPrefab) as GameObject;
+		GameObject bossLogoData = Instantiate(bossStageEffectPrefab);
 		bossLogoData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 
 		Debug.Log("enemyLife===" + enemyLife);
@@ -880,7 +880,7 @@ public class EnemyManager : MonoBehaviour
 
 	private void CreateGreatBoss()
 	{
-		enemyPrefabData = Instantiate(greatBossPrefab[greatBossRotationIndex]) as GameObject;
+		enemyPrefabData = Instantiate(greatBossPrefab[greatBossRotationIndex]);
 
 		enemyPrefabData.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
 		enemyType = ENEMY_TYPE.GREAT_BOSS;
@@ -895,7 +895,7 @@ public class EnemyManager : MonoBehaviour
 		}
 		enemyMaxLife = enemyLife;
 
-		GameObject bossLogoData = Instantiate(bossStageEffectPrefab) as GameObject;
+		GameObject bossLogoData = Instantiate(bossStageEffectPrefab);
 		bossLogoData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 
 		Debug.Log("enemyLife===" + enemyLife);
@@ -915,7 +915,7 @@ public class EnemyManager : MonoBehaviour
 
 				if (isEffect)
 				{
-					GameObject stageEffectData = Instantiate(stageEffectPrefab) as GameObject;
+					GameObject stageEffectData = Instantiate(stageEffectPrefab);
 					stageEffectData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 					stageEffectData.transform.FindChild("UI_effect_stage02").GetComponent<StageTitleMove>().SetText(tokyoBgName[greatBossInfo[greatBossRotationIndex].tokyoBgIndex]);
 
@@ -932,7 +932,7 @@ public class EnemyManager : MonoBehaviour
 
 				if (isEffect)
 				{
-					GameObject stageEffectData = Instantiate(stageEffectPrefab) as GameObject;
+					GameObject stageEffectData = Instantiate(stageEffectPrefab);
 					stageEffectData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 					stageEffectData.transform.FindChild("UI_effect_stage02").GetComponent<StageTitleMove>().SetText(osakaBgName[osakaBgRotationIndex]);
 				}
@@ -950,7 +950,7 @@ public class EnemyManager : MonoBehaviour
 
 				if (isEffect)
 				{
-					GameObject stageEffectData = Instantiate(stageEffectPrefab) as GameObject;
+					GameObject stageEffectData = Instantiate(stageEffectPrefab);
 					stageEffectData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 					stageEffectData.transform.FindChild("UI_effect_stage02").GetComponent<StageTitleMove>().SetText(tokyoBgName[middleBossInfo[middleBossRotationIndex].tokyoBgIndex]);
 
@@ -967,7 +967,7 @@ public class EnemyManager : MonoBehaviour
 
 				if (isEffect)
 				{
-					GameObject stageEffectData = Instantiate(stageEffectPrefab) as GameObject;
+					GameObject stageEffectData = Instantiate(stageEffectPrefab);
 					stageEffectData.transform.SetParent(GameObject.Find("Canvas").transform, false);
 					stageEffectData.transform.FindChild("UI_effect_stage02").GetComponent<StageTitleMove>().SetText(osakaBgName[osakaBgRotationIndex]);
 				}
@@ -1008,10 +1008,10 @@ public class EnemyManager : MonoBehaviour
 
 		if (PlayerPrefs.HasKey("tutorial"))
 		{
-			enemyPrefabData = Instantiate(normalEnemyPrefab[getCharArrayIndex]) as GameObject;
+			enemyPrefabData = Instantiate(normalEnemyPrefab[getCharArrayIndex]);
 		}
 		else {
-			enemyPrefabData = Instantiate(tutorialEnemyPrefab) as GameObject;
+			enemyPrefabData = Instantiate(tutorialEnemyPrefab);
 			getCharArrayIndex = 1;
 		}
 
@@ -1026,8 +1026,8 @@ public class EnemyManager : MonoBehaviour
 			formerBossLife = (decimal)baseBossLife;
 		}
 
-		defaultEnemyLife = (decimal)formerBossLife * (decimal)normalEnemyLifeRate + (decimal)normalEnemyPowerUpRate / (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN) * (decimal)enemyDefeatCount;
-		enemyLife = ((decimal)formerBossLife * (decimal)normalEnemyLifeRate + (decimal)normalEnemyPowerUpRate / (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN) * (decimal)enemyDefeatCount) * (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.ENEMY_HP_DOWN);
+		defaultEnemyLife = formerBossLife * (decimal)normalEnemyLifeRate + (decimal)normalEnemyPowerUpRate / (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN) * enemyDefeatCount;
+		enemyLife = (formerBossLife * (decimal)normalEnemyLifeRate + (decimal)normalEnemyPowerUpRate / (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN) * enemyDefeatCount) * (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.ENEMY_HP_DOWN);
 		if (enemyLife> greateBossHpMax)
 		{
 			enemyLife = greateBossHpMax;
@@ -1160,7 +1160,7 @@ public class EnemyManager : MonoBehaviour
 
 	public decimal GetNormalEnemyMoney()
 	{
-		decimal enemyLife = ((decimal)formerBossLife * (decimal)normalEnemyLifeRate + (decimal)normalEnemyPowerUpRate / (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN) * 0) * (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.ENEMY_HP_DOWN);
+		decimal enemyLife = (formerBossLife * (decimal)normalEnemyLifeRate + (decimal)normalEnemyPowerUpRate / (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_NUM_DOWN) * 0) * (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.ENEMY_HP_DOWN);
 		decimal normalEnemyMoney = enemyLife * (decimal)moneyRate * (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_MONEY_UP);
 		return normalEnemyMoney;
 	}

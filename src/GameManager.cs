@@ -424,7 +424,7 @@ public class GameManager : MonoBehaviour {
 		double diff = ScriptManager.timeManagerScript.GetElapseSec(long.Parse (PlayerPrefs.GetString ("endMoneyTime")));
 		moneyEnemyNum += (int)diff / moneyGetSecond;
 		moneyEnemyNum = Mathf.Clamp (moneyEnemyNum, 1, moneyEnemyMax);
-		ScriptManager.getMoneyScript.SetGetMoney ((decimal)moneyEnemyNum * ScriptManager.enemyManagerScript.GetNormalEnemyMoney ());
+		ScriptManager.getMoneyScript.SetGetMoney (moneyEnemyNum * ScriptManager.enemyManagerScript.GetNormalEnemyMoney ());
 		ScriptManager.getMoneyScript.SetGetPoint ((long)((float)moneyEnemyNum * (float)ScriptManager.enemyManagerScript.GetStopPoint () * stopPointRate));
 	}
 }

@@ -642,7 +642,7 @@ public class GantzRoomMenu : MonoBehaviour {
 								ScriptManager.soundManagerScript
 									.PlaySE (SoundManager.SE.WEAPON_LVUP);
 								GameObject anm 
-									= Instantiate (textEffectData) as GameObject;
+									= Instantiate (textEffectData);
 								anm.transform.SetParent (GameObject.Find ("Canvas").transform, false);
 								anm.GetComponent<WeaponLvUpEffectGrp> ().Init (this.weaponNameText.text,
 									this.weaponSprite.sprite);

@@ -22,7 +22,7 @@ public class GantzRoomMove : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		Vector2 tmpPosition = (Vector2)transform.localPosition;
+		Vector2 tmpPosition = transform.localPosition;
 
 		//状態によって位置を設定
 		switch (this.gantzRoomMenuScript.GetState()) {

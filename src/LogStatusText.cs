@@ -40,7 +40,7 @@ public class LogStatusText : MonoBehaviour {
 			double remainingTime = adMoneyExecManager.GetTime () - adMoneyExecManager.GetElapseSec ();
 
 			if(remainingTime >= 60.0f){
-				int minite = (int)(remainingTime) / ((int)60);
+				int minite = (int)(remainingTime) / 60;
 				moneyUpTex2.text = 
 					minite.ToString().PadLeft(2,'0') 
 					+ "m" 
@@ -60,7 +60,7 @@ public class LogStatusText : MonoBehaviour {
 			double remainingTime = shopSpeedManager.GetTime () - shopSpeedManager.GetElapseSec ();
 
 			if(remainingTime >= 60.0f){
-				int minite = (int)(remainingTime) / ((int)60);
+				int minite = (int)(remainingTime) / 60;
 				SpeedUpText2.text = 
 					minite.ToString().PadLeft(2,'0') 
 					+ "m" 
@@ -80,7 +80,7 @@ public class LogStatusText : MonoBehaviour {
 			double remainingTime = shopPowerManager.GetTime () - shopPowerManager.GetElapseSec ();
 
 			if(remainingTime >= 60.0f){
-				int minite = (int)(remainingTime) / ((int)60);
+				int minite = (int)(remainingTime) / 60;
 				PowerUpText2.text = 
 					minite.ToString().PadLeft(2,'0') 
 					+ "m" 

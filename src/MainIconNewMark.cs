@@ -19,7 +19,7 @@ public class MainIconNewMark : MonoBehaviour {
 
 			for (int i = 0; i < ScriptManager.skillManagerScript.GetReaderSkillMax (); i++) {
 				if(ScriptManager.skillManagerScript.GetReaderIsUnLock(i) == false){
-					if(ScriptManager.skillManagerScript.GetReaderCost(i) <= (decimal)ScriptManager.gameManagerScript.GetNowDiamond()
+					if(ScriptManager.skillManagerScript.GetReaderCost(i) <= ScriptManager.gameManagerScript.GetNowDiamond()
 						&& ScriptManager.charaManagerScript.GetCharaLv(ScriptManager.skillManagerScript.GetReaderLimitCharaId(i)) >= ScriptManager.skillManagerScript.GetReaderLimitCharaLv(i)
 					){
 						flag = true;
@@ -47,7 +47,7 @@ public class MainIconNewMark : MonoBehaviour {
 				if (ScriptManager.charaManagerScript.GetSkillType1 (k) != SkillManager.SKILL_TYPE.NONE){
 					if (ScriptManager.skillManagerScript.GetNakamaIsUnLock (ScriptManager.charaManagerScript.GetSkillType1 (k)) == false) {
 						if (ScriptManager.skillManagerScript.GetNakamaLimitCharaLv (ScriptManager.charaManagerScript.GetSkillType1 (k)) <= ScriptManager.charaManagerScript.GetCharaLv (ScriptManager.skillManagerScript.GetNakamaLimitCharaId (ScriptManager.charaManagerScript.GetSkillType1 (k))) &&
-							ScriptManager.skillManagerScript.GetNakamaCost (ScriptManager.charaManagerScript.GetSkillType1 (k)) <= (decimal)ScriptManager.gameManagerScript.GetNowDiamond () && ScriptManager.charaManagerScript.GetIsDie(ScriptManager.skillManagerScript.GetNakamaLimitCharaId(ScriptManager.charaManagerScript.GetSkillType1(k)))==false
+							ScriptManager.skillManagerScript.GetNakamaCost (ScriptManager.charaManagerScript.GetSkillType1 (k)) <= ScriptManager.gameManagerScript.GetNowDiamond () && ScriptManager.charaManagerScript.GetIsDie(ScriptManager.skillManagerScript.GetNakamaLimitCharaId(ScriptManager.charaManagerScript.GetSkillType1(k)))==false
 						) {
 							flag = true;
 							break;
@@ -57,7 +57,7 @@ public class MainIconNewMark : MonoBehaviour {
 				if (ScriptManager.charaManagerScript.GetSkillType2 (k) != SkillManager.SKILL_TYPE.NONE){
 					if (ScriptManager.skillManagerScript.GetNakamaIsUnLock (ScriptManager.charaManagerScript.GetSkillType2 (k)) == false) {
 						if (ScriptManager.skillManagerScript.GetNakamaLimitCharaLv (ScriptManager.charaManagerScript.GetSkillType2 (k)) <= ScriptManager.charaManagerScript.GetCharaLv (ScriptManager.skillManagerScript.GetNakamaLimitCharaId (ScriptManager.charaManagerScript.GetSkillType2 (k))) &&
-							ScriptManager.skillManagerScript.GetNakamaCost (ScriptManager.charaManagerScript.GetSkillType2 (k)) <= (decimal)ScriptManager.gameManagerScript.GetNowDiamond ()&& ScriptManager.charaManagerScript.GetIsDie(ScriptManager.skillManagerScript.GetNakamaLimitCharaId(ScriptManager.charaManagerScript.GetSkillType2(k)))==false
+							ScriptManager.skillManagerScript.GetNakamaCost (ScriptManager.charaManagerScript.GetSkillType2 (k)) <= ScriptManager.gameManagerScript.GetNowDiamond ()&& ScriptManager.charaManagerScript.GetIsDie(ScriptManager.skillManagerScript.GetNakamaLimitCharaId(ScriptManager.charaManagerScript.GetSkillType2(k)))==false
 						) {
 							flag = true;
 							break;
@@ -67,7 +67,7 @@ public class MainIconNewMark : MonoBehaviour {
 				if (ScriptManager.charaManagerScript.GetSkillType3 (k) != SkillManager.SKILL_TYPE.NONE){
 					if (ScriptManager.skillManagerScript.GetNakamaIsUnLock (ScriptManager.charaManagerScript.GetSkillType3 (k)) == false) {
 						if (ScriptManager.skillManagerScript.GetNakamaLimitCharaLv (ScriptManager.charaManagerScript.GetSkillType3 (k)) <= ScriptManager.charaManagerScript.GetCharaLv (ScriptManager.skillManagerScript.GetNakamaLimitCharaId (ScriptManager.charaManagerScript.GetSkillType3 (k))) &&
-							ScriptManager.skillManagerScript.GetNakamaCost (ScriptManager.charaManagerScript.GetSkillType3 (k)) <= (decimal)ScriptManager.gameManagerScript.GetNowDiamond ()&& ScriptManager.charaManagerScript.GetIsDie(ScriptManager.skillManagerScript.GetNakamaLimitCharaId(ScriptManager.charaManagerScript.GetSkillType3(k)))==false
+							ScriptManager.skillManagerScript.GetNakamaCost (ScriptManager.charaManagerScript.GetSkillType3 (k)) <= ScriptManager.gameManagerScript.GetNowDiamond ()&& ScriptManager.charaManagerScript.GetIsDie(ScriptManager.skillManagerScript.GetNakamaLimitCharaId(ScriptManager.charaManagerScript.GetSkillType3(k)))==false
 						) {
 							flag = true;
 							break;

@@ -55,17 +55,17 @@ public class ShopListNode : MonoBehaviour {
 	}
 
 	public void TapDetailIcon1 () {
-		GameObject window = GameObject.Instantiate(detailWindow[2]) as GameObject;
+		GameObject window = GameObject.Instantiate(detailWindow[2]);
 		window.transform.SetParent(GameObject.Find("Canvas").transform, false);
 	}
 
 	public void TapDetailIcon2 () {
-		GameObject window = GameObject.Instantiate (detailWindow [0]) as GameObject;
+		GameObject window = GameObject.Instantiate (detailWindow [0]);
 		window.transform.SetParent(GameObject.Find("Canvas").transform, false);
 	}
 
 	public void TapDetailIcon3 () {
-		GameObject window = GameObject.Instantiate (detailWindow [1]) as GameObject;
+		GameObject window = GameObject.Instantiate (detailWindow [1]);
 		window.transform.SetParent(GameObject.Find("Canvas").transform, false);
 	}
 

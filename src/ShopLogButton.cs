@@ -18,7 +18,7 @@ public class ShopLogButton : MonoBehaviour {
 
 	public void Tap () {
 		ScriptManager.soundManagerScript.PlaySE (SoundManager.SE.BUTTON_SELECT);
-		GameObject menuObject = GameObject.Instantiate (logMenuPrefab) as GameObject;
+		GameObject menuObject = GameObject.Instantiate (logMenuPrefab);
 		menuObject.transform.SetParent (GameObject.Find("Canvas").transform, false);
 		for (int i = 999; i >= 0; i--) {
 			if (PlayerPrefs.HasKey ("buyLog" + i.ToString ())) {
