@@ -58,7 +58,7 @@ public class CameraMove : MonoBehaviour
             }   
 
             moveTime += GameManager.deltaTime;
-            transform.rotation = Quaternion.Euler(0, 0, rotationZ);;
+            transform.rotation = Quaternion.Euler(0, 0, rotationZ);
 
             if(Mathf.Abs(commonMoveRange) < 0.01f)
             {

@@ -201,12 +201,10 @@ public class GameManager : MonoBehaviour {
 		canvasobj.transform.SetParent (GameObject.Find ("Canvas").transform, false);  
 	}
 	public void CreateTapEffect2(){
-		Vector3 mousePos = Input.mousePosition;   
 		RaycastHit hit = new RaycastHit();
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		if(Physics.Raycast(ray, out hit))
 		{
-			Transform obj = hit.transform;
 			if(hit.transform.gameObject.name == "BG"){
 				Vector3 position = hit.point;
 				effectManager effectManagerScript = GameObject.Find ("effectManager").GetComponent<effectManager> ();

@@ -250,7 +250,7 @@ public class GantzRoomMenu : MonoBehaviour {
 			this.addColor += 1.5f * GameManager.deltaTime;
 		}
 
-		Vector3 arrowPos = Camera.main.WorldToScreenPoint (base.transform.localPosition);
+		Vector3 arrowPos = Camera.main.WorldToScreenPoint (transform.localPosition);
 		Vector3 temporaryPos = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x,
 			Input.mousePosition.y, arrowPos.z));
 

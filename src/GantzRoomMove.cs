@@ -52,6 +52,6 @@ public class GantzRoomMove : MonoBehaviour {
 		tempVec.Normalize ();
 		tmpPosition += tempVec * this.moveSpeed * GameManager.deltaTime;
 
-		base.transform.localPosition = tmpPosition;
+		transform.localPosition = tmpPosition;
 	}
 }

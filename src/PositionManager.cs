@@ -53,14 +53,14 @@ public class PositionManager : MonoBehaviour {
 			return;
 		}
 		
-		// ) テキストデータを文字列に入れる
+		// テキストデータを文字列に入れる
 		StringReader reader = new StringReader( textAsset.text );
 		
 		while( reader.Peek() > -1 ){
 			// ファイルを一行ずつ読み込む
 			string line = reader.ReadLine();
 			
-			// ) コンマで分割する
+			// コンマで分割する
 			string[] values = line.Split(new Char[] {','});
 			
 			if( values[0].IndexOf( ".png" ) != -1 ){

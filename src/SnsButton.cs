@@ -61,7 +61,7 @@ public class SnsButton : MonoBehaviour
 
         var address = ScriptManager.gameManagerScript.GetEmailAddress();
         var subject = ScriptManager.gameManagerScript.GetMailSubject();
-        var body = "お問い合わせ内容をご記入ください" + "\n\r" + "\n\r" + "端末 : " + SystemInfo.deviceModel + "\n\r" + "OS : " + SystemInfo.operatingSystem; ;
+        var body = "お問い合わせ内容をご記入ください" + "\n\r" + "\n\r" + "端末 : " + SystemInfo.deviceModel + "\n\r" + "OS : " + SystemInfo.operatingSystem;
 
         body = Uri.EscapeDataString(body);
         subject = Uri.EscapeDataString(subject);

@@ -92,7 +92,7 @@ public class SpecialAttackManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        //を取得でLv」0のならボタン非アクティブ
+        //リーダースキルLvが0ならボタン非アクティブ
 		for(int i = 0;i < attackExecManagerScript.Length - 1;++i){
 			//足りないレベルなら
 			if (ScriptManager.skillManagerScript.GetReaderSkillLv(i) == 0)
