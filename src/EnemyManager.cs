@@ -486,7 +486,7 @@ public class EnemyManager : MonoBehaviour
 
 				ScriptManager.gameManagerScript.AddTapNum();
 
-				if (UnityEngine.Random.Range(0f, 100f) < (ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.CRITICAL_PERCENTAGE_UP) + ScriptManager.specialAttackManagerScript.GetNowRate(2)))
+				if (UnityEngine.Random.Range(0f, 100f) < (ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.CRITICAL_PERCENTAGE_UP) + ScriptManager.specialAttackManagerScript.GetNowRate((int)SpecialAttackManager.SPECIAL_ATTACK_TYPE.CRITICAL)))
 				{
 					SetCriticalDamage(ScriptManager.charaManagerScript.GetPlayerCriticalSumStr());
 				}
@@ -553,7 +553,7 @@ public class EnemyManager : MonoBehaviour
 			{
 				case ENEMY_TYPE.NORMAL:
 					enemyDefeatCount++;
-					decimal normalEnemyMoney = enemyMaxLife * (decimal)moneyRate * (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_MONEY_UP) * (decimal)ScriptManager.specialAttackManagerScript.GetNowRate(3);
+					decimal normalEnemyMoney = enemyMaxLife * (decimal)moneyRate * (decimal)ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.NORMAL_ENEMY_MONEY_UP) * (decimal)ScriptManager.specialAttackManagerScript.GetNowRate((int)SpecialAttackManager.SPECIAL_ATTACK_TYPE.MONEY_UP);
 
 					if (!ExecAdMoneyManagerScript.IsFinish())
 					{

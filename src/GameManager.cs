@@ -99,7 +99,7 @@ public class GameManager : MonoBehaviour {
 			canvasobj.transform.SetParent (GameObject.Find ("Canvas").transform, false); 
 			canvasobj.GetComponent<NotBuyText> ().SetPointText (addNum.ToString ());
 			while(nowPoint >= oldPoint){
-				ScriptManager.logManagerScript.CreateInformation ("TOTAL" + oldPoint + "点突破　" + ScriptManager.charaManagerScript.GetRandomGantzSeriph (), 0);
+				ScriptManager.logManagerScript.CreateInformation ("TOTAL" + oldPoint + "点突破　" + ScriptManager.charaManagerScript.GetRandomGantzSeriph (), LogManager.LOG_COLOR.NORMAL);
 				oldPoint += battleLogCreatePoint;
 			}
 		}

@@ -671,7 +671,7 @@ public class GantzRoomMenu : MonoBehaviour {
 							this.charaManagerScript.ResetDeathFlag (i);
 							GameObject.Find ("LogManager").GetComponent<LogManager> ().
 							CreateInformation (this.charaManagerScript.GetCharaName (i) + "をメモリーから再生した",
-								2);
+								LogManager.LOG_COLOR.BLUE);
 							this.OnColorMove ();
 							ScriptManager.soundManagerScript
 								.PlaySE (SoundManager.SE.GANTZROOM_OK);

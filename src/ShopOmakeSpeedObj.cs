@@ -15,7 +15,7 @@ public class ShopOmakeSpeedObj : MonoBehaviour {
   }
 
   public void ExecFromLoad() {
-    ScriptManager.logManagerScript.CreateInformation( "50%速度UPの効果がきれました", 2 );
+    ScriptManager.logManagerScript.CreateInformation( "50%速度UPの効果がきれました", LogManager.LOG_COLOR.BLUE );
   }
 
   // Update is called once per frame

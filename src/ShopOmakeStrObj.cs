@@ -15,7 +15,7 @@ public class ShopOmakeStrObj : MonoBehaviour {
   }
 
   public void ExecFromLoad() {
-    ScriptManager.logManagerScript.CreateInformation( "50%攻撃力UPの効果がきれました", 2 );
+    ScriptManager.logManagerScript.CreateInformation( "50%攻撃力UPの効果がきれました", LogManager.LOG_COLOR.BLUE );
   }
 
   // Update is called once per frame

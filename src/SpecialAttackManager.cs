@@ -136,9 +136,9 @@ public class SpecialAttackManager : MonoBehaviour
                     {
                         if (!isCreateLog1[i])
                         {
-                            ScriptManager.logManagerScript.CreateInformation(attackEffectOffText[i], 3);
+                            ScriptManager.logManagerScript.CreateInformation(attackEffectOffText[i], LogManager.LOG_COLOR.RED);
                             isCreateLog1[i] = true;
-                            if (i == 3)
+                            if (i == (int)SPECIAL_ATTACK_TYPE.MONEY_UP)
                             {
                                 Debug.Log("おわり");
                                 GameObject.Find("effectManager").SendMessage("StopEffect");
@@ -168,9 +168,9 @@ public class SpecialAttackManager : MonoBehaviour
                     //スペシャル終了
                     if (!isCreateLog1[i])
                     {
-                        ScriptManager.logManagerScript.CreateInformation(attackEffectOffText[i], 3);
+                        ScriptManager.logManagerScript.CreateInformation(attackEffectOffText[i], LogManager.LOG_COLOR.RED);
                         isCreateLog1[i] = true;
-                        if (i == 3)
+                        if (i == (int)SPECIAL_ATTACK_TYPE.MONEY_UP)
                         {
                             Debug.Log("おわり");
                             GameObject.Find("effectManager").SendMessage("StopEffect");
@@ -179,7 +179,7 @@ public class SpecialAttackManager : MonoBehaviour
                     //発動EffectOn
                     if (!isCreateLog2[i])
                     {
-                        ScriptManager.logManagerScript.CreateInformation(attackOnText[i], 2);
+                        ScriptManager.logManagerScript.CreateInformation(attackOnText[i], LogManager.LOG_COLOR.BLUE);
                         isCreateLog2[i] = true;
 
                     }
@@ -244,7 +244,7 @@ public class SpecialAttackManager : MonoBehaviour
             {
                 if (!isCreateLog2[4])
                 {
-                    ScriptManager.logManagerScript.CreateInformation(attackOnText[4], 2);
+                    ScriptManager.logManagerScript.CreateInformation(attackOnText[4], LogManager.LOG_COLOR.BLUE);
                     isCreateLog2[4] = true;
 
                 }
@@ -285,7 +285,7 @@ public class SpecialAttackManager : MonoBehaviour
             case SPECIAL_ATTACK_TYPE.STR_UP:
 
                 attackExecManagerScript[(int)num].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP1) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN1));
-                ScriptManager.logManagerScript.CreateInformation("チーム士気高揚を発動しました", 2);
+                ScriptManager.logManagerScript.CreateInformation("チーム士気高揚を発動しました", LogManager.LOG_COLOR.BLUE);
                 isCreateLog1[(int)num] = false;
 
                 //--------------Effect
@@ -304,7 +304,7 @@ public class SpecialAttackManager : MonoBehaviour
 
             case SPECIAL_ATTACK_TYPE.SPEED_UP:
                 attackExecManagerScript[(int)num].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP2) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN2));
-                ScriptManager.logManagerScript.CreateInformation("暴走を発動しました", 2);
+                ScriptManager.logManagerScript.CreateInformation("暴走を発動しました", LogManager.LOG_COLOR.BLUE);
                 isCreateLog1[(int)num] = false;
 
 
@@ -322,7 +322,7 @@ public class SpecialAttackManager : MonoBehaviour
 
             case SPECIAL_ATTACK_TYPE.CRITICAL:
                 attackExecManagerScript[(int)num].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP3) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN3));
-                ScriptManager.logManagerScript.CreateInformation("活路を発動しました", 2);
+                ScriptManager.logManagerScript.CreateInformation("活路を発動しました", LogManager.LOG_COLOR.BLUE);
                 isCreateLog1[(int)num] = false;
 
 
@@ -341,7 +341,7 @@ public class SpecialAttackManager : MonoBehaviour
 
             case SPECIAL_ATTACK_TYPE.MONEY_UP:
                 attackExecManagerScript[(int)num].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP4) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN4));
-                ScriptManager.logManagerScript.CreateInformation("荒稼ぎを発動しました", 2);
+                ScriptManager.logManagerScript.CreateInformation("荒稼ぎを発動しました", LogManager.LOG_COLOR.BLUE);
                 isCreateLog1[(int)num] = false;
 
                 //--------------Effect
@@ -367,8 +367,8 @@ public class SpecialAttackManager : MonoBehaviour
                 {
                     nowSpecialDamageRecord = ScriptManager.charaManagerScript.GetReaderSkill5Str();
                 }
-                ScriptManager.logManagerScript.CreateInformation("一斉攻撃を発動しました", 2);
-                ScriptManager.logManagerScript.CreateInformation(ScriptManager.logManagerScript.GetStringSpecialAttackText(ScriptManager.charaManagerScript.GetReaderSkill5Str().ToString("N0")), 2);
+                ScriptManager.logManagerScript.CreateInformation("一斉攻撃を発動しました", LogManager.LOG_COLOR.BLUE);
+                ScriptManager.logManagerScript.CreateInformation(ScriptManager.logManagerScript.GetStringSpecialAttackText(ScriptManager.charaManagerScript.GetReaderSkill5Str().ToString("N0")), LogManager.LOG_COLOR.BLUE);
                 attackExecManagerScript[(int)num].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN5));
 
                 //--------------Effect

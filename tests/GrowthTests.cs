@@ -171,7 +171,7 @@ public class GrowthTests
         Game.AddNowDiamond(5);
         play.Do("click Icon1 ButtonTap", "click Button TapPointerClick", "click Button TapPointerClick", "click Button TapLvUpPlus1", "click Button TapLvUpPlus1", "click Button#5 Tap", "click Icon1 ButtonTap");
         play.Do("click SpecialAttackManager TapButton MONEY_UP", "wait 0.1");
-        Assert.Equal(2f, Special.GetNowRate(3));
+        Assert.Equal(2f, Special.GetNowRate((int)SpecialAttackManager.SPECIAL_ATTACK_TYPE.MONEY_UP));
         decimal money = Game.GetNowMoney();
         decimal life = ScriptManager.enemyManagerScript.GetNowMaxEnemyLife();
         play.Defeat();
