@@ -367,7 +367,7 @@ public class EnemyManager : MonoBehaviour
 		return 0;
 	}
 
-	public int GetTenseiStemDia()
+	public int GetTenseiStepDia()
 	{
 		if (charaManagerScript.GetCharaLv(0) >= tenseDiaReaderLvCreateInfo[0].createBossDiaStep)
 		{

@@ -65,7 +65,7 @@ public class GantzRoomMenu : MonoBehaviour {
 		this.charaManagerScript
 			= GameObject.Find ("CharaManager").GetComponent <CharaManager> ();
 		this.gameManagerScript = GameObject.Find ("GameManager").GetComponent<GameManager> ();
-		this.SetCharaDate ();
+		this.SetCharaData ();
 	}
 
 	void Update () {
@@ -583,8 +583,8 @@ public class GantzRoomMenu : MonoBehaviour {
 		if (this.isColorMove == false) {
 
 			if (PlayerPrefs.HasKey ("isTenseiHelp") == false) {
-				var prefab = Instantiate (this.tenseiHelpPrefab);
-				prefab.transform.SetParent (GameObject.Find ("Canvas").transform, false);
+				var tenseiHelp = Instantiate (this.tenseiHelpPrefab);
+				tenseiHelp.transform.SetParent (GameObject.Find ("Canvas").transform, false);
 				PlayerPrefs.SetInt ("isTenseiHelp", 1);
 			}
 			
@@ -597,11 +597,11 @@ public class GantzRoomMenu : MonoBehaviour {
 			this.diaNumText1.text =
 				ScriptManager.enemyManagerScript.GetTenseiLvDia().ToString();
 			this.diaNumText2.text =
-				ScriptManager.enemyManagerScript.GetTenseiStemDia().ToString();
+				ScriptManager.enemyManagerScript.GetTenseiStepDia().ToString();
 
 			this.diaNumText3.text =
 				(ScriptManager.enemyManagerScript.GetTenseiLvDia () +
-				ScriptManager.enemyManagerScript.GetTenseiStemDia ()).ToString ();
+				ScriptManager.enemyManagerScript.GetTenseiStepDia ()).ToString ();
 		}
 	}
 	public GameObject tenseiHelpPrefab;
@@ -638,7 +638,7 @@ public class GantzRoomMenu : MonoBehaviour {
 							if (this.charaManagerScript.GetWeaponLv (i) < 
 								this.charaManagerScript.GetWeaponLvMax ()) {
 								this.charaManagerScript.AddWeaponLv (i);
-								this.SetCharaDate ();
+								this.SetCharaData ();
 								ScriptManager.soundManagerScript
 									.PlaySE (SoundManager.SE.WEAPON_LVUP);
 								GameObject anm 
@@ -773,7 +773,7 @@ public class GantzRoomMenu : MonoBehaviour {
 			this.nowCharaIndex = 0;
 		}
 
-		this.SetCharaDate ();
+		this.SetCharaData ();
 
 		this.isColorMove = true;
 
@@ -798,7 +798,7 @@ public class GantzRoomMenu : MonoBehaviour {
 	/// <summary>
 	/// 武器Lvとかのキャラ情報をセットする
 	/// </summary>
-	public void SetCharaDate()
+	public void SetCharaData()
 	{
 		for (int i = 0; i < this.charaManagerScript.GetCharaMax (); ++i) {
 			if (this.charaManagerScript.GetCharaId (i) == this.nowCharaIndex) {

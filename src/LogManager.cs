@@ -67,14 +67,14 @@ public class LogManager : MonoBehaviour {
 		}
 			
 		DestroyImmediate (GameObject.Find ("BattleLogMenu(Clone)"));
-		GameObject ext = GameObject.Instantiate (logMenuPrefab);
-		ext.transform.SetParent (GameObject.Find ("LogGrp").transform, false);
+		GameObject logMenu = GameObject.Instantiate (logMenuPrefab);
+		logMenu.transform.SetParent (GameObject.Find ("LogGrp").transform, false);
 
-		var splitObject = GameObject.Find ("BattleContent");
+		var battleContent = GameObject.Find ("BattleContent");
 
-		Vector3 tempPos = splitObject.transform.localPosition;
+		Vector3 tempPos = battleContent.transform.localPosition;
 		tempPos.y = 100000;
-		splitObject.transform.localPosition = tempPos;
+		battleContent.transform.localPosition = tempPos;
 	}
 
 	public string GetStringSpecialAttackText(string damageText){
@@ -108,13 +108,13 @@ public class LogManager : MonoBehaviour {
 				}
 			}
 			DestroyImmediate (GameObject.Find ("BattleLogMenu(Clone)"));
-			GameObject ext = GameObject.Instantiate (logMenuPrefab);
-			ext.transform.SetParent (GameObject.Find ("LogGrp").transform, false);
+			GameObject logMenu = GameObject.Instantiate (logMenuPrefab);
+			logMenu.transform.SetParent (GameObject.Find ("LogGrp").transform, false);
 
-			var splitObject = GameObject.Find ("BattleContent");
-			Vector3 tempPos = splitObject.transform.localPosition;
+			var battleContent = GameObject.Find ("BattleContent");
+			Vector3 tempPos = battleContent.transform.localPosition;
 			tempPos.y = 100000;
-			splitObject.transform.localPosition = tempPos;
+			battleContent.transform.localPosition = tempPos;
 		}else{
 			for (int i = 0; i < logText.Length; i++) {
 				logText [i] = string.Empty;

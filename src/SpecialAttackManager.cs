@@ -265,9 +265,9 @@ public class SpecialAttackManager : MonoBehaviour
     //押した(得意文字列でボタン判断)
     public void TapButton(string tapType)
     {
-        SPECIAL_ATTACK_TYPE num = (SPECIAL_ATTACK_TYPE)Enum.Parse(typeof(SPECIAL_ATTACK_TYPE), tapType);
+        SPECIAL_ATTACK_TYPE attackType = (SPECIAL_ATTACK_TYPE)Enum.Parse(typeof(SPECIAL_ATTACK_TYPE), tapType);
         //押したのがアクティブ中なら
-        if (!attackExecManagerScript[(int)num].IsFinish())
+        if (!attackExecManagerScript[(int)attackType].IsFinish())
         {
             return;
         }
@@ -278,15 +278,15 @@ public class SpecialAttackManager : MonoBehaviour
             specialAttackNum = int.MaxValue;
         }
 
-        isCreateLog2[(int)num] = false;
+        isCreateLog2[(int)attackType] = false;
 
-        switch (num)
+        switch (attackType)
         {
             case SPECIAL_ATTACK_TYPE.STR_UP:
 
-                attackExecManagerScript[(int)num].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP1) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN1));
+                attackExecManagerScript[(int)attackType].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP1) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN1));
                 ScriptManager.logManagerScript.CreateInformation("チーム士気高揚を発動しました", LogManager.LOG_COLOR.BLUE);
-                isCreateLog1[(int)num] = false;
+                isCreateLog1[(int)attackType] = false;
 
                 //--------------Effect
 
@@ -303,9 +303,9 @@ public class SpecialAttackManager : MonoBehaviour
                 break;
 
             case SPECIAL_ATTACK_TYPE.SPEED_UP:
-                attackExecManagerScript[(int)num].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP2) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN2));
+                attackExecManagerScript[(int)attackType].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP2) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN2));
                 ScriptManager.logManagerScript.CreateInformation("暴走を発動しました", LogManager.LOG_COLOR.BLUE);
-                isCreateLog1[(int)num] = false;
+                isCreateLog1[(int)attackType] = false;
 
 
                 //--------------Effect
@@ -321,9 +321,9 @@ public class SpecialAttackManager : MonoBehaviour
                 break;
 
             case SPECIAL_ATTACK_TYPE.CRITICAL:
-                attackExecManagerScript[(int)num].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP3) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN3));
+                attackExecManagerScript[(int)attackType].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP3) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN3));
                 ScriptManager.logManagerScript.CreateInformation("活路を発動しました", LogManager.LOG_COLOR.BLUE);
-                isCreateLog1[(int)num] = false;
+                isCreateLog1[(int)attackType] = false;
 
 
                 //--------------Effect
@@ -340,9 +340,9 @@ public class SpecialAttackManager : MonoBehaviour
 
 
             case SPECIAL_ATTACK_TYPE.MONEY_UP:
-                attackExecManagerScript[(int)num].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP4) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN4));
+                attackExecManagerScript[(int)attackType].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_UP4) + ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN4));
                 ScriptManager.logManagerScript.CreateInformation("荒稼ぎを発動しました", LogManager.LOG_COLOR.BLUE);
-                isCreateLog1[(int)num] = false;
+                isCreateLog1[(int)attackType] = false;
 
                 //--------------Effect
                 managerScript = GameObject.Find("effectManager").GetComponent<effectManager>();
@@ -369,7 +369,7 @@ public class SpecialAttackManager : MonoBehaviour
                 }
                 ScriptManager.logManagerScript.CreateInformation("一斉攻撃を発動しました", LogManager.LOG_COLOR.BLUE);
                 ScriptManager.logManagerScript.CreateInformation(ScriptManager.logManagerScript.GetStringSpecialAttackText(ScriptManager.charaManagerScript.GetReaderSkill5Str().ToString("N0")), LogManager.LOG_COLOR.BLUE);
-                attackExecManagerScript[(int)num].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN5));
+                attackExecManagerScript[(int)attackType].StartExec(0, ScriptManager.skillManagerScript.GetNakamaSkillRate(SkillManager.SKILL_TYPE.SPECIAL_ATTACK_TIME_DOWN5));
 
                 //--------------Effect
                 managerScript = GameObject.Find("effectManager").GetComponent<effectManager>();
